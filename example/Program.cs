@@ -14,6 +14,8 @@ namespace Example
         {
             var commands = new SortedDictionary<string, Command>();
             PersistenceCommands.Register(commands);
+            TaskCommands.Register(commands);
+            OfficeCommands.Register(commands);
 
             if (args.Length == 0 || !commands.TryGetValue(args[0], out var command))
             {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UiPath.Persistence.Activities.Utilities;
+using TaskPriority = UiPath.Persistence.Orchestrator.Client.Models.FormTaskCreateRequestPriority;
 
 namespace UiPath.Persistence.Activities.Model.Task
 {

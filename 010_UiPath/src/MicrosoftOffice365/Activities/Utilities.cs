@@ -11,7 +11,7 @@ namespace UiPath.MicrosoftOffice365.Activities
         /// </summary>
         public static void CheckInvalidCharacters(string input)
         {
-            const string invalidPatterns = @"[/\:*?""<>|]";
+            const string invalidPatterns = @"[/\\:*?""<>|]";
             Regex containsInvalidCharacters = new Regex(invalidPatterns);
             if (!string.IsNullOrEmpty(input) && containsInvalidCharacters.IsMatch(input))
             {
