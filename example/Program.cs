@@ -16,6 +16,7 @@ namespace Example
             PersistenceCommands.Register(commands);
             TaskCommands.Register(commands);
             OfficeCommands.Register(commands);
+            OrchestratorCommands.Register(commands);
 
             if (args.Length == 0 || !commands.TryGetValue(args[0], out var command))
             {
