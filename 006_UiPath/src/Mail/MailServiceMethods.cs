@@ -285,7 +285,7 @@ namespace UiPath.Mail
                     // raises the localized InexistentFolder error.
                     if (mailfolder != null)
                     {
-                        folder = client.GetFolder(mailfolder, cancellationToken);
+                        try { folder = client.GetFolder(mailfolder, cancellationToken); } catch (FolderNotFoundException) { folder = null; }
                     }
                     if (folder == null)
                     {
@@ -390,7 +390,7 @@ namespace UiPath.Mail
                 }
                 if (fromFolder == null)
                 {
-                    throw new ArgumentNullException(UiPath_Mail.SourceFolderNotSet);
+                    throw new ArgumentNullException(nameof(fromFolder), UiPath_Mail.SourceFolderNotSet);
                 }
                 // This needs the Uid header written by GetIMAPMessages or SearchIMAPMailMessages.
                 // If it is absent or not numeric, uint.Parse throws.
@@ -449,7 +449,7 @@ namespace UiPath.Mail
                     {
                         // A folder name that resolves to nothing falls back to the Inbox instead
                         // of throwing.
-                        folder = client.GetFolder(mailfolder);
+                        try { folder = client.GetFolder(mailfolder); } catch (FolderNotFoundException) { folder = null; }
                     }
                     if (folder == null)
                     {

@@ -2,8 +2,6 @@ using MailKit.Net.Smtp;
 using MimeKit;
 using System;
 
-using MimeKit.Utilities;
-
 using Newtonsoft.Json.Linq;
 using System.Linq;
 using UiPath.Shared;

@@ -1,5 +1,3 @@
-using Microsoft.Graph;
-
 using System.Net.Mail;
 using System.Threading;
 using System.Threading.Tasks;

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using UiPath.Mail.Contracts;
+using UiPath.Mail.Exchange.Models;
 using UiPath.Mail.Services;
 
 namespace UiPath.Mail.Exchange

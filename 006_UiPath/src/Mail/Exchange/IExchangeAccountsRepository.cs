@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UiPath.Mail.Exchange.Models;
 
 namespace UiPath.Mail.Exchange
 {

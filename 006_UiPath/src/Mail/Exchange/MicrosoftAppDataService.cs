@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using UiPath.Mail.Exchange.Contracts;
 using UiPath.Mail.Exchange.Models;
 using UiPath.Mail.Services;
 

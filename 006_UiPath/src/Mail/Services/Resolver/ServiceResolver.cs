@@ -67,7 +67,7 @@ namespace UiPath.Mail.Services.Resolver
 
             // With no cached entry, this looks for a factory registered as Func<TService> under
             // the same key. The result is then stored so later calls reuse it.
-            TService service = Create<TService>(_container, finalKey);
+            TService service = Create<TService>(_container, key);
 
             // Cache on the fly
             _container.AddOrUpdate(

@@ -62,7 +62,7 @@ namespace UiPath.Mail.Exchange.GraphClient.Queries
         }
 
         /// <summary>
-        /// Produces "receivedDateTime gt T lt T+1 day". The two pieces are joined with a space.
+        /// Produces "receivedDateTime gt T and receivedDateTime lt T+1 day".
         /// </summary>
         private static string BuildDateEqualsQuery(DateTime exactDate)
         {
@@ -77,7 +77,7 @@ namespace UiPath.Mail.Exchange.GraphClient.Queries
                 dateQueryPieces[i] = BuildQuery(DateFilterOperatorToQueryTemplates, MailFilterField.Date, operators[i], filterDates[i]);
             }
 
-            return String.Join(" ", dateQueryPieces);
+            return String.Join(" and ", dateQueryPieces);
         }
 
         private static string Negate(string query)

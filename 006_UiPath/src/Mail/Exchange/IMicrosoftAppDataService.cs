@@ -1,0 +1,12 @@
+using UiPath.Mail.Contracts;
+using UiPath.Mail.Exchange.Models;
+
+namespace UiPath.Mail.Exchange
+{
+    /// <summary>
+    /// The Microsoft app (application and tenant id) used for Exchange sign-in.
+    /// </summary>
+    internal interface IMicrosoftAppDataService : IRemoteDataService<OAuth2AppData>
+    {
+    }
+}
