@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Mail;
 using MimeKit;
 
@@ -7,8 +8,9 @@ namespace UiPath.Mail
 {
     /// <summary>
     /// Turns a MimeKit message into a System.Net.Mail message: addresses, subject, body (HTML when
-    /// there is one, else text), attachments, priority and the remaining headers, so headers such as
-    /// Uid and Folder stamped by the IMAP methods survive.
+    /// there is one, else text), attachments (parts marked as attachments and embedded messages, such
+    /// as a forwarded original), priority and the remaining headers, so headers such as Uid and
+    /// Folder stamped by the IMAP methods survive.
     /// </summary>
     internal static class CreateMailMessage
     {
@@ -59,7 +61,7 @@ namespace UiPath.Mail
                     break;
             }
 
-            foreach (var entity in mimeMessage.Attachments)
+            foreach (var entity in mimeMessage.BodyParts.Where(p => p.IsAttachment || p is MessagePart))
             {
                 var stream = new MemoryStream();
                 string name;
@@ -75,7 +77,9 @@ namespace UiPath.Mail
                     name = part.FileName;
                 }
                 stream.Position = 0;
-                mailMessage.Attachments.Add(new Attachment(stream, name, entity.ContentType.MimeType));
+                var attachment = new Attachment(stream, name, entity.ContentType.MimeType);
+                attachment.ContentDisposition.FileName = name;
+                mailMessage.Attachments.Add(attachment);
             }
 
             return mailMessage;
