@@ -285,7 +285,7 @@ namespace UiPath.Mail
                     // raises the localized InexistentFolder error.
                     if (mailfolder != null)
                     {
-                        try { folder = client.GetFolder(mailfolder, cancellationToken); } catch (FolderNotFoundException) { folder = null; }
+                        try { folder = client.GetFolder(mailfolder, cancellationToken); } catch (FolderNotFoundException e) { throw new ArgumentException(UiPath_Mail.InexistentFolder, e); }
                     }
                     if (folder == null)
                     {

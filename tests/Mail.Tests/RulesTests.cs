@@ -1,0 +1,114 @@
+using System;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using UiPath.Mail;
+using UiPath.Mail.Contracts;
+using UiPath.Mail.Exchange;
+using UiPath.Mail.Exchange.GraphClient.Queries;
+using UiPath.Mail.Exchange.Models;
+using UiPath.Mail.Implementation;
+using UiPath.Mail.Outlook;
+using UiPath.Mail.Services;
+using UiPath.Mail.Services.Resolver;
+using UiPath.Shared;
+using UiPath.Shared.Services.Graph.Mail.Models;
+using Xunit;
+
+namespace Mail.Tests
+{
+    public class RulesTests
+    {
+        [Fact]
+        public void StringQueryDoublesQuotes()
+        {
+            Assert.Equal("contains(subject,'O''Brien')", FilterToGraphQueryMapper.BuildStringQuery(MailFilterField.Subject, MailFilterOperator.Contains, "O'Brien"));
+        }
+
+        [Fact]
+        public void NegatedOperatorWrapsItsPositive()
+        {
+            Assert.Equal("not ((from/emailAddress/address) eq null)", FilterToGraphQueryMapper.BuildStringQuery(MailFilterField.From, MailFilterOperator.IsNotEmpty, null));
+        }
+
+        [Fact]
+        public void DateEqualsIsADayRangeJoinedWithAnd()
+        {
+            var day = new DateTime(2026, 12, 1, 0, 0, 0, DateTimeKind.Utc);
+            Assert.Equal("receivedDateTime gt 2026-12-01T00:00:00.0000000+00:00 and receivedDateTime lt 2026-12-02T00:00:00.0000000+00:00",
+                FilterToGraphQueryMapper.BuildDateQuery(MailFilterField.Date, MailFilterOperator.Equals, DateFilterOption.Exact, day));
+        }
+
+        [Fact]
+        public void OperatorWithoutTemplateIsRefused()
+        {
+            var e = Assert.Throws<ArgumentException>(() => FilterToGraphQueryMapper.BuildDateQuery(MailFilterField.Date, MailFilterOperator.Contains, DateFilterOption.Today, default));
+            Assert.Equal("Invalid filter operator Contains for field Date", e.Message);
+        }
+
+        [Fact]
+        public void RawFilterAndSearchQueries()
+        {
+            var raw = new RawFilterParams { Query = "a or b", Options = new RawFilterOptions { OnlyUnread = true } };
+            Assert.Equal("(receivedDateTime ge 1900-01-01T00:00:00Z) and (a or b) and (isRead ne true)", raw.BuildQuery());
+            raw.UseSearchApi = true;
+            Assert.Equal("a or b AND isread:false", raw.BuildQuery());
+        }
+
+        [Fact]
+        public void ResolverUsesAFactoryRegisteredUnderTheSameKeyOnce()
+        {
+            var resolver = new ServiceResolver();
+            int calls = 0;
+            resolver.Register<Func<StringBuilder>>(() => () => { calls++; return new StringBuilder(); }, "k");
+
+            var first = resolver.Get<StringBuilder>("k");
+
+            Assert.Same(first, resolver.Get<StringBuilder>("k"));
+            Assert.Equal(1, calls);
+            Assert.Throws<ArgumentNullException>(() => resolver.Get<StringBuilder>("other"));
+        }
+
+        [Fact]
+        public void RepositoryNumbersAccountsOfTheSameAddressAndFindsTheMostUsedApp()
+        {
+            var repository = new ExchangeAccountsRepository(new MemoryStorage(), new JsonWrapper());
+            repository.AddAccount(new ExchangeAccount("app1", "bob@mail.test", "t1"));
+            repository.AddAccount(new ExchangeAccount("app2", "bob@mail.test", "t2"));
+            repository.AddAccount(new ExchangeAccount("app2", "ann@mail.test", "t2"));
+            repository.AddAccount(new ExchangeAccount("app2", "ann@mail.test", "t2"));
+
+            Assert.Equal(new[] { "bob@mail.test", "bob@mail.test (1)", "ann@mail.test" }, repository.AllAccounts.Select(a => a.Name));
+            Assert.Equal(Tuple.Create("app2", "t2"), repository.GetMostPopularApp());
+        }
+
+        [Fact]
+        public void CorruptStorageReadsAsNoAccounts()
+        {
+            var storage = new MemoryStorage();
+            storage.Store(Encoding.UTF8.GetBytes("not json"));
+            Assert.Empty(new ExchangeAccountsRepository(storage, new JsonWrapper()).AllAccounts);
+        }
+
+        [Fact]
+        public void EnumDisplayNamesComeFromTheResources()
+        {
+            var names = LocalizedEnum.GetLocalizedValues(typeof(AuthenticationType)).Select(v => v.Name);
+            Assert.Equal(new[] { "Username and password", "Interactive", "Windows integrated" }, names);
+        }
+
+        [Fact]
+        public void ComErrorOfAContextGetsItsMessage()
+        {
+            Assert.Equal("Move mail message: the item is not a mail", OutlookContextHelper.GetMessage(new COMException("raw", unchecked((int)0x80004005)), OutlookContext.MoveMail));
+            Assert.Equal("raw", OutlookContextHelper.GetMessage(new COMException("raw", 5), OutlookContext.MoveMail));
+        }
+
+        private class MemoryStorage : IEncryptedStorageService
+        {
+            private byte[] _data;
+            public void Store(byte[] data) => _data = data;
+            public byte[] Get() => _data;
+        }
+    }
+}
