@@ -17,6 +17,7 @@ namespace Example
             TaskCommands.Register(commands);
             OfficeCommands.Register(commands);
             OrchestratorCommands.Register(commands);
+            MailCommands.Register(commands);
 
             if (args.Length == 0 || !commands.TryGetValue(args[0], out var command))
             {
