@@ -14,6 +14,7 @@ namespace Example
         {
             var commands = new SortedDictionary<string, Command>();
             PersistenceCommands.Register(commands);
+            FtpCommands.Register(commands);
 
             if (args.Length == 0 || !commands.TryGetValue(args[0], out var command))
             {
