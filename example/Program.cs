@@ -18,6 +18,7 @@ namespace Example
             OfficeCommands.Register(commands);
             OrchestratorCommands.Register(commands);
             MailCommands.Register(commands);
+            FtpCommands.Register(commands);
 
             if (args.Length == 0 || !commands.TryGetValue(args[0], out var command))
             {
