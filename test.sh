@@ -15,8 +15,14 @@ packages=$(cat servers/*/apt.txt 2>/dev/null | grep -v '^#' | sort -u | tr '\n' 
 if [ -n "${packages// }" ]; then
   missing=$(for p in $packages; do dpkg -s "$p" >/dev/null 2>&1 || echo "$p"; done)
   if [ -n "$missing" ]; then
+    # No package may start a system service: the servers run only as this script starts them.
+    policy=/usr/sbin/policy-rc.d; own_policy=
+    [ -e $policy ] || { printf '#!/bin/sh\nexit 101\n' > $policy; chmod +x $policy; own_policy=1; }
     apt-get update -qq >/dev/null
-    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends $missing >/dev/null || exit 1
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends $missing >/dev/null
+    status=$?
+    [ -n "$own_policy" ] && rm -f $policy
+    [ $status -eq 0 ] || exit 1
   fi
 fi
 
