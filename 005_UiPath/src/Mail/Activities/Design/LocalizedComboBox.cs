@@ -17,7 +17,7 @@ namespace UiPath.Mail.Activities.Design
         {
             // T is constrained to struct, so it is expected to be an enum type that LocalizedEnum
             // can describe.
-            var localizedValues = LocalizedEnum<T>.GetLocalizedValues();
+            var localizedValues = LocalizedEnum.GetLocalizedValues(typeof(T));
 
             selector.ItemsSource = (IEnumerable)localizedValues;
             // Each item shows its Name and yields its Value, so SelectedValue bindings receive the

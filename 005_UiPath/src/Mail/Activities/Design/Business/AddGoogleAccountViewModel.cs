@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using UiPath.Mail.Contracts;
 using UiPath.Mail.Google.Models;
+using UiPath.Shared.Activities.Design.Localization;
 
 namespace UiPath.Mail.Activities.Design.Business
 {

@@ -3,8 +3,6 @@ using System.Linq;
 using UiPath.Mail.Activities.Design.Business;
 using UiPath.Mail.Activities.Design.Contracts;
 using UiPath.Mail.Exchange;
-using UiPath.Shared.Activities.Design.Contracts;
-using UiPath.Shared.Activities.Design.OrganizationalSettings;
 using UiPath.Shared.Authentication.Microsoft.Contracts;
 using UiPath.Shared.Authentication.Microsoft.Models;
 using UiPath.Shared.Authentication.Microsoft.Services;

@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+#if WINDOWS
 using System.Windows.Threading;
+#endif
 using UiPath.Shared.Activities.Design.ViewModels.Contracts;
 
 
 namespace UiPath.Shared.Activities.Design.ViewModels
 {
-    internal abstract class BaseViewModel : IBaseViewModel
+    public abstract class BaseViewModel : IBaseViewModel
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -29,6 +31,7 @@ namespace UiPath.Shared.Activities.Design.ViewModels
             return true;
         }
 
+#if WINDOWS
         /// <summary>
         /// Runs synchronously. Without a current WPF Application, it uses the dispatcher of the
         /// calling thread.
@@ -37,5 +40,6 @@ namespace UiPath.Shared.Activities.Design.ViewModels
         {
             (System.Windows.Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher).Invoke(action);
         }
+#endif
     }
 }
