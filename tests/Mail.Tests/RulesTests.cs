@@ -1,7 +1,12 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using UiPath.Mail;
 using UiPath.Mail.Contracts;
 using UiPath.Mail.Exchange;
@@ -102,6 +107,27 @@ namespace Mail.Tests
         {
             Assert.Equal("Move mail message: the item is not a mail", OutlookContextHelper.GetMessage(new COMException("raw", unchecked((int)0x80004005)), OutlookContext.MoveMail));
             Assert.Equal("raw", OutlookContextHelper.GetMessage(new COMException("raw", 5), OutlookContext.MoveMail));
+        }
+
+        [Fact]
+        public void AppDataComesFromTheMatchingRowElseTheBuiltInApp()
+        {
+            var row = (string)typeof(MicrosoftAppDataService).GetField("RemoteAppService", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var json = "[{\"service\":\"other\",\"data\":{}},{\"service\":\"" + row + "\",\"data\":{\"applicationId\":\"app\",\"tenantId\":\"tenant\"}}]";
+            var service = new MicrosoftAppDataService(new HttpClient(new JsonHandler(json)));
+
+            var remote = service.Get("http://127.0.0.1/apps");
+
+            Assert.Equal(("app", "tenant"), (remote.ApplicationId, remote.TenantId));
+            Assert.Equal(MicrosoftAppDataService.ApplicationId, service.Get().ApplicationId);
+        }
+
+        private class JsonHandler : HttpMessageHandler
+        {
+            private readonly string _json;
+            public JsonHandler(string json) => _json = json;
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+                => Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(_json) });
         }
 
         private class MemoryStorage : IEncryptedStorageService
