@@ -6,12 +6,6 @@ set -eu
 conf=$(cd "$(dirname "$0")" && pwd)
 run=$(pwd)/.run/mail
 bash "$conf/stop.sh" >/dev/null 2>&1 || true
-# On a machine that lets package installs start services, the Debian packages start their own
-# system-wide Dovecot and OpenSMTPD; those are stopped and disabled, only the private ones run.
-for service in dovecot opensmtpd; do
-  invoke-rc.d "$service" stop >/dev/null 2>&1 || true
-  if [ -d /run/systemd/system ]; then systemctl disable "$service" >/dev/null 2>&1 || true; fi
-done
 rm -rf "$run"
 mkdir -p "$run/home"
 chown mail:mail "$run/home"
