@@ -171,7 +171,12 @@ namespace Example
         /// <summary>Makes the client for URL (args[0]) and turns the client's errors into printed lines.</summary>
         private static async Task<int> Call(string[] args, Func<OrchestratorClient, Dictionary<string, string>, Task<int>> run)
         {
-            using (var client = new OrchestratorClient(new Uri(args[0])))
+            if (!Uri.TryCreate(args[0], UriKind.Absolute, out Uri url))
+            {
+                Console.WriteLine("not a server URL: " + args[0]);
+                return 2;
+            }
+            using (var client = new OrchestratorClient(url))
             {
                 try
                 {
