@@ -9,7 +9,8 @@ using System.Threading.Tasks;
 using UiPath.Mail;
 using UiPath.Mail.Exchange;
 using UiPath.Mail.Exchange.GraphClient.Queries;
-using UiPath.Mail.Exchange.Models;
+using UiPath.Shared.Authentication.Microsoft.Models;
+using UiPath.Shared.Authentication.Microsoft.Services;
 using UiPath.Mail.Implementation;
 using UiPath.Mail.Properties;
 using UiPath.Shared.Services.Graph.Mail.Models;
@@ -156,8 +157,8 @@ namespace Example
             var o = Options.Parse(args);
             Trace.Listeners.Add(new ConsoleTraceListener());
             var repository = o.Get("--file") == null
-                ? new ExchangeAccountsRepository()
-                : new ExchangeAccountsRepository(new UiPath.Mail.Services.EncryptedStorageService(o.Get("--file")), new UiPath.Mail.Services.JsonWrapper());
+                ? new MSalAccountsRepository()
+                : new MSalAccountsRepository(new UiPath.Mail.Services.EncryptedStorageService(o.Get("--file")), new UiPath.Mail.Services.JsonWrapper());
             var p = o.Positional;
             return Run(() =>
             {
@@ -169,7 +170,7 @@ namespace Example
                         Console.WriteLine($"{repository.AllAccounts.Count()} account(s)");
                         break;
                     case "add":
-                        var account = new ExchangeAccount(p[1], p[2], p.Length > 3 ? p[3] : null);
+                        var account = new MSalAccount(p[1], p[2], p.Length > 3 ? p[3] : null);
                         repository.AddAccount(account);
                         Console.WriteLine($"added {account.Name}; {repository.AllAccounts.Count()} account(s) stored");
                         break;

@@ -11,7 +11,9 @@ using UiPath.Mail;
 using UiPath.Mail.Contracts;
 using UiPath.Mail.Exchange;
 using UiPath.Mail.Exchange.GraphClient.Queries;
-using UiPath.Mail.Exchange.Models;
+using UiPath.Shared.Authentication.Microsoft.Models;
+using UiPath.Shared.Authentication.Microsoft.Enums;
+using UiPath.Shared.Authentication.Microsoft.Services;
 using UiPath.Mail.Implementation;
 using UiPath.Mail.Outlook;
 using UiPath.Mail.Services;
@@ -77,11 +79,11 @@ namespace Mail.Tests
         [Fact]
         public void RepositoryNumbersAccountsOfTheSameAddressAndFindsTheMostUsedApp()
         {
-            var repository = new ExchangeAccountsRepository(new MemoryStorage(), new JsonWrapper());
-            repository.AddAccount(new ExchangeAccount("app1", "bob@mail.test", "t1"));
-            repository.AddAccount(new ExchangeAccount("app2", "bob@mail.test", "t2"));
-            repository.AddAccount(new ExchangeAccount("app2", "ann@mail.test", "t2"));
-            repository.AddAccount(new ExchangeAccount("app2", "ann@mail.test", "t2"));
+            var repository = new MSalAccountsRepository(new MemoryStorage(), new JsonWrapper());
+            repository.AddAccount(new MSalAccount("app1", "bob@mail.test", "t1"));
+            repository.AddAccount(new MSalAccount("app2", "bob@mail.test", "t2"));
+            repository.AddAccount(new MSalAccount("app2", "ann@mail.test", "t2"));
+            repository.AddAccount(new MSalAccount("app2", "ann@mail.test", "t2"));
 
             Assert.Equal(new[] { "bob@mail.test", "bob@mail.test (1)", "ann@mail.test" }, repository.AllAccounts.Select(a => a.Name));
             Assert.Equal(Tuple.Create("app2", "t2"), repository.GetMostPopularApp());
@@ -92,7 +94,7 @@ namespace Mail.Tests
         {
             var storage = new MemoryStorage();
             storage.Store(Encoding.UTF8.GetBytes("not json"));
-            Assert.Empty(new ExchangeAccountsRepository(storage, new JsonWrapper()).AllAccounts);
+            Assert.Empty(new MSalAccountsRepository(storage, new JsonWrapper()).AllAccounts);
         }
 
         [Fact]

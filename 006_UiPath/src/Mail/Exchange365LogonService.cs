@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.Identity.Client;
+using UiPath.Shared.Authentication.Microsoft.Enums;
 
 namespace UiPath.Mail
 {
@@ -79,7 +80,7 @@ namespace UiPath.Mail
                 case AuthenticationType.UserNameAndPassword:
                     authenticationResult = await pca.AcquireTokenByUsernamePassword(oauth.Scopes, oauth.UserName, oauth.Password).ExecuteAsync(cancellationToken);
                     break;
-                case AuthenticationType.Interactive:
+                case AuthenticationType.Delegate:
                     authenticationResult = await pca.AcquireTokenInteractive(oauth.Scopes).ExecuteAsync(cancellationToken);
                     break;
                 case AuthenticationType.WindowsIntegrated:
@@ -102,7 +103,7 @@ namespace UiPath.Mail
         {
             var pcaOptions = new PublicClientApplicationOptions
             {
-                ClientId = oauth.ApplicationId
+                ClientId = oauth.OAuthAppData?.ApplicationId
             };
 
             SetOptions(pcaOptions, oauth);
@@ -119,9 +120,9 @@ namespace UiPath.Mail
         private void SetOptions(ApplicationOptions options, OAuthDataOptions oauth)
         {
             // Without a TenantId, MSAL's default authority is used.
-            if (!string.IsNullOrEmpty(oauth.TenantId))
+            if (!string.IsNullOrEmpty(oauth.OAuthAppData?.TenantId))
             {
-                options.TenantId = oauth.TenantId;
+                options.TenantId = oauth.OAuthAppData.TenantId;
             }
         }
 

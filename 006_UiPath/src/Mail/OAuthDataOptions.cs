@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 using System.Security;
+using UiPath.Shared.Authentication.Microsoft.Enums;
+using UiPath.Shared.Authentication.Microsoft.Models;
 
 namespace UiPath.Mail
 {
     internal class OAuthDataOptions
     {
-        public string ApplicationId { get; set; }
-        public string TenantId { get; set; }
+        public OAuth2AppData OAuthAppData { get; set; }
         public SecureString Password { get; set; }
         public string UserName { get; set; }
         public AuthenticationType Mode { get; set; }

@@ -1,5 +1,5 @@
 using UiPath.Mail.Contracts;
-using UiPath.Mail.Exchange.Models;
+using UiPath.Shared.Authentication.Microsoft.Models;
 
 namespace UiPath.Mail.Exchange
 {

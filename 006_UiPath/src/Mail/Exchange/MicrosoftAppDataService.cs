@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using UiPath.Mail.Exchange.Models;
+using UiPath.Shared.Authentication.Microsoft.Models;
 using UiPath.Mail.Services;
 
 namespace UiPath.Mail.Exchange

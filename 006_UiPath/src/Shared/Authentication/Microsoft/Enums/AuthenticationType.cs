@@ -1,6 +1,6 @@
 using UiPath.Mail.Localization;
 
-namespace UiPath.Mail
+namespace UiPath.Shared.Authentication.Microsoft.Enums
 {
     /// <summary>
     /// Each member carries a localized display name key; renaming a member keeps the key unchanged.
@@ -10,7 +10,7 @@ namespace UiPath.Mail
         [LocalizedDisplayName("AuthenticationType_UsernameAndPassword")]
         UserNameAndPassword,
         [LocalizedDisplayName("AuthenticationType_Interactive")]
-        Interactive,
+        Delegate,
         [LocalizedDisplayName("AuthenticationType_WindowsIntegrated")]
         WindowsIntegrated
     }

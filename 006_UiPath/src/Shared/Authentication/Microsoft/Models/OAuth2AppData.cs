@@ -1,6 +1,6 @@
 using System;
 
-namespace UiPath.Mail.Exchange.Models
+namespace UiPath.Shared.Authentication.Microsoft.Models
 {
     /// <summary>
     /// Holds the application and tenant identifiers used for OAuth2 sign-in.

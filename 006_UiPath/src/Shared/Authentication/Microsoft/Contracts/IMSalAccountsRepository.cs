@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using UiPath.Mail.Exchange.Models;
+using UiPath.Shared.Authentication.Microsoft.Models;
 
-namespace UiPath.Mail.Exchange
+namespace UiPath.Shared.Authentication.Microsoft.Contracts
 {
-    internal interface IExchangeAccountsRepository
+    internal interface IMSalAccountsRepository
     {
-        IEnumerable<ExchangeAccount> AllAccounts { get; }
+        IEnumerable<MSalAccount> AllAccounts { get; }
 
-        void AddAccount(ExchangeAccount account);
+        void AddAccount(MSalAccount account);
 
         /// <summary>
         /// Returns a pair of strings for the app chosen as most popular among stored accounts.

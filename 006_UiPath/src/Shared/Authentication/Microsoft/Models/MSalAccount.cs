@@ -1,9 +1,9 @@
 using Newtonsoft.Json;
 using UiPath.Mail.Properties;
 
-namespace UiPath.Mail.Exchange.Models
+namespace UiPath.Shared.Authentication.Microsoft.Models
 {
-	public class ExchangeAccount
+	public class MSalAccount
 	{
 		public string Name { get; private set; }
 		/// <summary>
@@ -34,17 +34,17 @@ namespace UiPath.Mail.Exchange.Models
 			}
 		}
 
-		internal static ExchangeAccount Separator { get { return new ExchangeAccount("Separator"); } }
-		internal static ExchangeAccount AddExchangeAccountItem { get { return new ExchangeAccount("AddExchangeAccountItem"); } }
-		internal static ExchangeAccount PleaseSelectAccount { get { return new ExchangeAccount(UiPath_Mail.ExchangeApplicationCard_PleaseSelectAccountOption); } }
+		internal static MSalAccount Separator { get { return new MSalAccount("Separator"); } }
+		internal static MSalAccount AddMSalAccountItem { get { return new MSalAccount("AddExchangeAccountItem"); } }
+		internal static MSalAccount PleaseSelectAccount { get { return new MSalAccount(UiPath_Mail.ExchangeApplicationCard_PleaseSelectAccountOption); } }
 
-		private ExchangeAccount(string name)
+		private MSalAccount(string name)
 		{
 			IsSpecial = true;
 			Name = name;
 		}
 
-		public ExchangeAccount(string applicationId, string emailAddress, string tenantId = null)
+		public MSalAccount(string applicationId, string emailAddress, string tenantId = null)
 		{
 			IsSpecial = false;
 			EmailAddress = emailAddress;
@@ -53,7 +53,7 @@ namespace UiPath.Mail.Exchange.Models
 			Name = emailAddress;
 		}
 
-		public ExchangeAccount(string applicationId, string emailAddress, string name, string tenantId)
+		public MSalAccount(string applicationId, string emailAddress, string name, string tenantId)
 		{
 			IsSpecial = false;
 			EmailAddress = emailAddress;
@@ -67,7 +67,7 @@ namespace UiPath.Mail.Exchange.Models
 		/// as it is.
 		/// </summary>
 		[JsonConstructor]
-		public ExchangeAccount(string name, string emailAddress, string applicationId, string tenantId, int accountNo)
+		public MSalAccount(string name, string emailAddress, string applicationId, string tenantId, int accountNo)
 		{
 			IsSpecial = false;
 			EmailAddress = emailAddress;
@@ -79,7 +79,7 @@ namespace UiPath.Mail.Exchange.Models
 
 		public override bool Equals(object obj)
 		{
-			if (!(obj is ExchangeAccount other))
+			if (!(obj is MSalAccount other))
 			{
 				return false;
 			}

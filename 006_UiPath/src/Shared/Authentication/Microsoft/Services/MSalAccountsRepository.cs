@@ -4,25 +4,31 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using UiPath.Mail.Contracts;
-using UiPath.Mail.Exchange.Models;
+using UiPath.Shared.Authentication.Microsoft.Contracts;
+using UiPath.Shared.Authentication.Microsoft.Models;
 using UiPath.Mail.Services;
 
-namespace UiPath.Mail.Exchange
+namespace UiPath.Shared.Authentication.Microsoft.Services
 {
     /// <summary>
     /// Stores all accounts as a single JSON array, encrypted in one file; every change reads and
     /// rewrites the whole list.
     /// </summary>
-    internal class ExchangeAccountsRepository : IExchangeAccountsRepository
+    internal class MSalAccountsRepository : IMSalAccountsRepository
     {
         private readonly IEncryptedStorageService _encryptedStorage;
         private readonly IJsonWrapper _jsonWrapper;
 
-        public IEnumerable<ExchangeAccount> AllAccounts => ReadAccounts();
+        public IEnumerable<MSalAccount> AllAccounts => ReadAccounts();
 
-        public  ExchangeAccountsRepository() : this(new EncryptedStorageService("accounts.bin"), new JsonWrapper()) { }
+        public  MSalAccountsRepository() : this(AuthenticationConstants.AccountsFilename) { }
 
-        internal ExchangeAccountsRepository(IEncryptedStorageService storageService, IJsonWrapper jsonWrapper)
+        /// <summary>
+        /// Keeps the accounts in the named encrypted file.
+        /// </summary>
+        public MSalAccountsRepository(string fileName) : this(new EncryptedStorageService(fileName), new JsonWrapper()) { }
+
+        internal MSalAccountsRepository(IEncryptedStorageService storageService, IJsonWrapper jsonWrapper)
         {
             _encryptedStorage = storageService;
             _jsonWrapper = jsonWrapper;
@@ -33,7 +39,7 @@ namespace UiPath.Mail.Exchange
        /// address with stored ones gets an AccountNo one above the highest, e.g. 0 and 1 exist so
        /// it gets 2.
        /// </summary>
-       public void AddAccount(ExchangeAccount account)
+       public void AddAccount(MSalAccount account)
         {
             var list = ReadAccounts();
 
@@ -71,7 +77,7 @@ namespace UiPath.Mail.Exchange
 
             return new Tuple<string, string>(null, null);
         }
-        private void SaveAccounts(IList<ExchangeAccount> list)
+        private void SaveAccounts(IList<MSalAccount> list)
         {
             try
             {
@@ -91,7 +97,7 @@ namespace UiPath.Mail.Exchange
         /// Any read or deserialize failure, or missing data, yields an empty list, so corrupt
         /// storage looks like no accounts and the next save overwrites it.
         /// </summary>
-        private IList<ExchangeAccount> ReadAccounts()
+        private IList<MSalAccount> ReadAccounts()
         {
             try
             {
@@ -99,7 +105,7 @@ namespace UiPath.Mail.Exchange
                 if (bytes != null)
                 {
                     var json = Encoding.UTF8.GetString(bytes);
-                    return _jsonWrapper.DeserializeObject<IList<ExchangeAccount>>(json);
+                    return _jsonWrapper.DeserializeObject<IList<MSalAccount>>(json);
                 }
             }
             catch (Exception ex)
@@ -107,7 +113,7 @@ namespace UiPath.Mail.Exchange
                 Trace.TraceError(ex.Message);
             }
 
-            return new List<ExchangeAccount>();
+            return new List<MSalAccount>();
         }
     }
 }
