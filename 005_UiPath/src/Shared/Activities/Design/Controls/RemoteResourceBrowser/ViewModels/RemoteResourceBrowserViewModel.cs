@@ -322,10 +322,10 @@ namespace UiPath.Shared.Activities.Design.Controls.RemoteResourceBrowser.ViewMod
 
             var remoteLocationItems = await _remoteResourceProviderService.GetRemoteLocationItems(currentLocationId, driveId, filter, cancellationToken: cancellationToken);
 
-            // A cancelled request returns without adding items, so a newer request owns the list.
+            // A cancelled request returns without adding items or touching the overlay, so a newer
+            // request owns the list.
             if (cancellationToken.IsCancellationRequested)
             {
-                IsLoadingRemoteLocationItems = false;
                 return;
             }
 
