@@ -19,6 +19,7 @@ namespace Example
             OrchestratorCommands.Register(commands);
             MailCommands.Register(commands);
             FtpCommands.Register(commands);
+            DesignCommands.Register(commands);
 
             if (args.Length == 0 || !commands.TryGetValue(args[0], out var command))
             {
