@@ -39,6 +39,7 @@ namespace Mail.Design.Tests
         {
             var store = new GoogleAccountStore(new MemoryStorage(), new JsonWrapper());
             await store.AddAccountAsync(new GoogleAccount("k1", "ann@mail.test", "ann@mail.test", "1-x.apps.googleusercontent.com", new string('s', 24)));
+            Assert.Equal("ann@mail.test", (await store.GetAsync("k1")).EmailAddress);
             var viewModel = new AddGoogleAccountViewModel(store);
 
             viewModel.AuthenticationType = GoogleAuthenticationType.CustomOAuth2Application;
