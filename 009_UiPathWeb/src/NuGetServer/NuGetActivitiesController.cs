@@ -11,11 +11,11 @@ namespace UiPath.Web.NuGetServer
     public class NuGetActivitiesController : NuGetODataController
     {
         /// <summary>
-        /// A blank or whitespace activities API key is passed as the flag argument, so the service
-        /// is built with an empty-key setting rather than failing here.
+        /// With an activities API key configured, pushes and deletes must carry that key; with none
+        /// configured, the feed requires no key.
         /// </summary>
         public NuGetActivitiesController(INuGetRepositoryProvider nuGetRepositoryProvider) : base(nuGetRepositoryProvider.ActivitiesRepository,
-            new ApiKeyPackageAuthenticationService(string.IsNullOrWhiteSpace(ConfigurationReader.ActivitiesApiKey), ConfigurationReader.ActivitiesApiKey))
+            new ApiKeyPackageAuthenticationService(!string.IsNullOrWhiteSpace(ConfigurationReader.ActivitiesApiKey), ConfigurationReader.ActivitiesApiKey))
         {
 
         }

@@ -32,10 +32,10 @@ namespace UiPath.Web.Authorization.Robot
             AuthenticationHeaderValue authorization = null;
             if (Request.Headers.ContainsKey("Authorization"))
             {
-                authorization = AuthenticationHeaderValue.Parse(Request.Headers["Authorization"]);
+                AuthenticationHeaderValue.TryParse(Request.Headers["Authorization"], out authorization);
             }
 
-            if (authorization != null && authorization.Scheme == "UiRobot")
+            if (authorization != null && authorization.Scheme == "UiRobot" && !string.IsNullOrEmpty(authorization.Parameter))
             {
                 string robotKey = string.Empty;
                 robotKey = authorization.Parameter;
@@ -70,7 +70,7 @@ namespace UiPath.Web.Authorization.Robot
                 }
             }
 
-            // Any other scheme, a missing header or a failed login ends here with a ticket that
+            // Any other scheme, a missing or malformed header, a missing key or a failed login ends here with a ticket that
             // has no identity.
             return new AuthenticationTicket(null, null);
         }
