@@ -7,7 +7,13 @@ using Abp.Dependency;
 using Microsoft.Owin;
 using Microsoft.Owin.Builder;
 using Owin;
+using UiPath.Core.Model;
 using UiPath.Web;
+using UiPath.Web.Communication;
+
+// Sequential: Mono's configuration system is not safe to open from several threads at once, and the
+// push tests swap SignalR's connection manager.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Web.Tests
 {
@@ -16,7 +22,11 @@ namespace Web.Tests
     {
         private static readonly Lazy<IocManager> Core = new Lazy<IocManager>(() =>
         {
+            // Under Mono, once System.Web has started in this AppDomain, AppSettings are read from a web
+            // configuration instead of App.config: the settings are taken while App.config still answers.
             Startup.RegisterCore(IocManager.Instance);
+            IocManager.Instance.Resolve<ApplicationData>().Users.Count.ToString();
+            RedisOnlineClientManager.ConnectionMultiplexer.GetDatabase().Ping();
             return IocManager.Instance;
         });
 

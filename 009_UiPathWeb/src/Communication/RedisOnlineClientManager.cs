@@ -273,10 +273,11 @@ namespace UiPath.Web.Communication
             Database.HashDelete(redisUserKey, connectionId);
 
             bool isLastDevice = false;
-            //Remove empty hashset
+            //Remove empty hashset (Redis drops a hash with its last field, so KeyDelete may find nothing left)
             if (Database.HashLength(redisUserKey) == 0)
             {
-                isLastDevice = Database.KeyDelete(redisUserKey);
+                Database.KeyDelete(redisUserKey);
+                isLastDevice = true;
             }
 
             return isLastDevice;
