@@ -1,152 +1,92 @@
 using System;
-using System.Collections.Generic;
-using System.Dynamic;
-using System.Linq;
-using System.Threading.Tasks;
+using System.Collections.Concurrent;
 using Abp.Events.Bus;
-using Abp.RealTime;
-using Microsoft.AspNet.SignalR;
-using Microsoft.AspNet.SignalR.Hubs;
-using Microsoft.AspNet.SignalR.Infrastructure;
+using Microsoft.AspNet.SignalR.Client;
+using Microsoft.AspNet.SignalR.Client.Transports;
+using Microsoft.Owin.Hosting;
+using Owin;
 using UiPath.Core;
+using UiPath.Web.Authorization.Robot;
 using Xunit;
 
 namespace Web.Tests
 {
-    /// <summary>Events raised on the program's bus; the online clients come from Redis, the hub calls are recorded.</summary>
+    /// <summary>
+    /// Events raised on the program's bus in this process, which also serves the hubs (OWIN self-host on
+    /// 127.0.0.1:10081, with robot key sign-in); real SignalR clients receive the pushes, and the online
+    /// clients come from Redis.
+    /// </summary>
     public class PushTests
     {
-        private sealed class Recorder : IConnectionManager
-        {
-            public readonly List<string> Calls = new List<string>();
+        private const string Host = "http://127.0.0.1:10081/";
 
-            public IHubContext GetHubContext<T>() where T : IHub => new Context(this, typeof(T).Name);
-
-            public IHubContext GetHubContext(string hubName) => throw new NotSupportedException();
-
-            public IHubContext<TClient> GetHubContext<T, TClient>() where T : IHub where TClient : class => throw new NotSupportedException();
-
-            public IHubContext<TClient> GetHubContext<TClient>(string hubName) where TClient : class => throw new NotSupportedException();
-
-            public IPersistentConnectionContext GetConnectionContext<T>() where T : PersistentConnection => throw new NotSupportedException();
-
-            private sealed class Context : IHubContext
-            {
-                public Context(Recorder recorder, string hub)
-                {
-                    Clients = new Connections(recorder, hub);
-                }
-
-                public IHubConnectionContext<dynamic> Clients { get; }
-
-                public IGroupManager Groups => throw new NotSupportedException();
-            }
-
-            private sealed class Connections : IHubConnectionContext<object>
-            {
-                private readonly Recorder _recorder;
-                private readonly string _hub;
-
-                public Connections(Recorder recorder, string hub)
-                {
-                    _recorder = recorder;
-                    _hub = hub;
-                }
-
-                public dynamic All => throw new NotSupportedException();
-
-                public dynamic AllExcept(params string[] excludeConnectionIds) => throw new NotSupportedException();
-
-                public dynamic Client(string connectionId) => new Proxy(_recorder, $"{_hub} client {connectionId}");
-
-                public dynamic Clients(IList<string> connectionIds) => throw new NotSupportedException();
-
-                public dynamic Group(string groupName, params string[] excludeConnectionIds) => new Proxy(_recorder, $"{_hub} group {groupName}");
-
-                public dynamic Groups(IList<string> groupNames, params string[] excludeConnectionIds) => throw new NotSupportedException();
-
-                public dynamic User(string userId) => throw new NotSupportedException();
-
-                public dynamic Users(IList<string> userIds) => throw new NotSupportedException();
-            }
-
-            private sealed class Proxy : DynamicObject, IClientProxy
-            {
-                private readonly Recorder _recorder;
-                private readonly string _target;
-
-                public Proxy(Recorder recorder, string target)
-                {
-                    _recorder = recorder;
-                    _target = target;
-                }
-
-                public override bool TryInvokeMember(InvokeMemberBinder binder, object[] args, out object result)
-                {
-                    result = Invoke(binder.Name, args);
-                    return true;
-                }
-
-                public Task Invoke(string method, params object[] args)
-                {
-                    lock (_recorder.Calls)
-                    {
-                        _recorder.Calls.Add($"{_target} {method}");
-                    }
-
-                    return Task.FromResult(0);
-                }
-            }
-        }
-
-        private static readonly Lazy<Recorder> Recorded = new Lazy<Recorder>(() =>
+        private static readonly Lazy<IDisposable> Server = new Lazy<IDisposable>(() =>
         {
             Pipeline.EnsureCore();
-            var recorder = new Recorder();
-            GlobalHost.DependencyResolver.Register(typeof(IConnectionManager), () => recorder);
-            return recorder;
+            return WebApp.Start(Host, app =>
+            {
+                app.UseRobotAuthentication(new RobotAuthenticationOptions());
+                app.MapSignalR();
+            });
         });
 
-        private static Recorder Hubs => Recorded.Value;
+        private static IEventBus Bus => Pipeline.EnsureCore().Resolve<IEventBus>();
 
-        private static IEventBus Bus => Hubs == null ? null : Pipeline.EnsureCore().Resolve<IEventBus>();
+        /// <summary>A robot's connection to a hub; every call it gets is put in the returned queue as "method".</summary>
+        private static HubConnection Connect(string robotKey, string hub, out IHubProxy proxy, BlockingCollection<string> received, params string[] methods)
+        {
+            var started = Server.Value;
+            var connection = new HubConnection(Host);
+            connection.Headers["Authorization"] = "UiRobot " + robotKey;
+            proxy = connection.CreateHubProxy(hub);
+            foreach (var method in methods)
+            {
+                var name = method;
+                proxy.Subscribe(name).Received += arguments => received.Add(name);
+            }
+
+            connection.Start(new LongPollingTransport()).Wait(TimeSpan.FromSeconds(30));
+            Assert.Equal(ConnectionState.Connected, connection.State);
+            return connection;
+        }
+
+        private static string Next(BlockingCollection<string> received, int milliseconds = 10000)
+        {
+            return received.TryTake(out var method, milliseconds) ? method : null;
+        }
 
         [Fact]
         public void BrowserEventsReachTheClientsOfThatTenantOrThoseUsersOnly()
         {
-            var clients = Pipeline.EnsureCore().Resolve<IOnlineClientManager>();
-            string admin = Guid.NewGuid().ToString(), sales = Guid.NewGuid().ToString(), acme = Guid.NewGuid().ToString();
-            clients.Add(new OnlineClient { ConnectionId = admin, TenantId = 1, UserId = 1 });
-            clients.Add(new OnlineClient { ConnectionId = sales, TenantId = 1, UserId = 2 });
-            clients.Add(new OnlineClient { ConnectionId = acme, TenantId = 2, UserId = 5 });
-            try
+            BlockingCollection<string> defaultTenant = new BlockingCollection<string>(), acme = new BlockingCollection<string>();
+            using (Connect("robot-one-key", "AbpCommonHub", out _, defaultTenant, "updateJobs", "updatePermissions"))
+            using (Connect("robot-acme-key", "AbpCommonHub", out _, acme, "updateJobs", "updatePermissions"))
             {
                 Bus.Trigger(new JobStateUpdatedEventData { TenantId = 1 });
-                Bus.Trigger(new LicenseUpdatedEventData { TenantId = 2 });
-                Bus.Trigger(new PermissionsUpdatedEventData { UserIds = new long[] { 2 } });
-            }
-            finally
-            {
-                clients.Remove(admin);
-                clients.Remove(sales);
-                clients.Remove(acme);
-            }
+                Bus.Trigger(new PermissionsUpdatedEventData { UserIds = new long[] { 4 } });
 
-            var expected = new[]
-            {
-                $"AbpCommonHub client {admin} updateJobs", $"AbpCommonHub client {sales} updateJobs",
-                $"AbpCommonHub client {acme} updateRobotLicenses", $"AbpCommonHub client {sales} updatePermissions"
-            };
-            var seen = Hubs.Calls.FindAll(call => call.Contains(admin) || call.Contains(sales) || call.Contains(acme));
-            Assert.Equal(expected.OrderBy(call => call), seen.OrderBy(call => call));
+                Assert.Equal("updateJobs", Next(defaultTenant));
+                Assert.Equal("updatePermissions", Next(acme));
+                Assert.Null(Next(defaultTenant, 1000));
+                Assert.Null(Next(acme, 1000));
+            }
         }
 
         [Fact]
-        public void MachineNotificationGoesToTheGroupOfItsTopic()
+        public void MachineNotificationReachesOnlyTheRobotsInTheGroupOfItsTopic()
         {
-            Bus.Trigger(new NotifyMachineEventData { TopicName = "machine-42", NotificationData = new { Command = "StartJob" } });
+            BlockingCollection<string> listening = new BlockingCollection<string>(), other = new BlockingCollection<string>();
+            using (Connect("robot-one-key", "SignalrEventHub", out var listener, listening, "machine-1"))
+            using (Connect("robot-acme-key", "SignalrEventHub", out var otherRobot, other, "machine-1"))
+            {
+                listener.Invoke("Subscribe", "machine-1").Wait();
+                otherRobot.Invoke("Subscribe", "machine-2").Wait();
 
-            Assert.Equal(new[] { "SignalrEventHub group machine-42 machine-42" }, Hubs.Calls.FindAll(call => call.StartsWith("SignalrEventHub")));
+                Bus.Trigger(new NotifyMachineEventData { TopicName = "machine-1", NotificationData = new { Command = "StartJob" } });
+
+                Assert.Equal("machine-1", Next(listening));
+                Assert.Null(Next(other, 1000));
+            }
         }
     }
 }
