@@ -94,7 +94,7 @@ namespace UiPath.Web.Authorization.Robot
 
                 // The key serves as the external login key under the robot provider, scoped by the
                 // tenancy name the robot service resolves.
-                AbpLoginResult<UiTenant, UiUser> result = await loginManager.LoginAsync(new UserLoginInfo(UiPathAuthorizationProvider.RobotProvider, robotKey), tenancyInfo.TenancyName, false);
+                AbpLoginResult<UiTenant, UiUser> result = await loginManager.LoginAsync(new UserLoginInfo(UiPathAuthorizationProvider.RobotProvider, robotKey), tenancyInfo?.TenancyName, false);
                 if (result.Tenant != null)
                 {
                     // Set before the result check, so failed logins are still logged under the
