@@ -285,7 +285,14 @@ namespace UiPath.Mail
                     // raises the localized InexistentFolder error.
                     if (mailfolder != null)
                     {
-                        try { folder = client.GetFolder(mailfolder, cancellationToken); } catch (FolderNotFoundException e) { throw new ArgumentException(UiPath_Mail.InexistentFolder, e); }
+                        try
+                        {
+                            folder = client.GetFolder(mailfolder, cancellationToken);
+                        }
+                        catch (FolderNotFoundException e)
+                        {
+                            throw new ArgumentException(UiPath_Mail.InexistentFolder, e);
+                        }
                     }
                     if (folder == null)
                     {
@@ -449,7 +456,14 @@ namespace UiPath.Mail
                     {
                         // A folder name that resolves to nothing falls back to the Inbox instead
                         // of throwing.
-                        try { folder = client.GetFolder(mailfolder); } catch (FolderNotFoundException) { folder = null; }
+                        try
+                        {
+                            folder = client.GetFolder(mailfolder);
+                        }
+                        catch (FolderNotFoundException)
+                        {
+                            folder = null;
+                        }
                     }
                     if (folder == null)
                     {
