@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
-using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using Abp.Auditing;
 using Abp.Dependency;
 using Abp.Runtime.Session;
-using Castle.Core.Logging;
 using Newtonsoft.Json;
 using UiPath.Application.Audit;
 using UiPath.Core.Audit;
@@ -42,21 +39,14 @@ namespace UiPath.Core.Audit.Interfaces
 {
     public interface IAuditStore
     {
-        void Save(AuditInfo auditInfo);
     }
 }
 
 namespace UiPath.Core.Audit
 {
-    /// <summary>Writes audit entries to the application's log.</summary>
-    public class LogAuditStore : IAuditStore, ISingletonDependency
+    /// <summary>The audit store that the container hands to the audit filter; nothing saves to it here.</summary>
+    public class AuditStore : IAuditStore, ISingletonDependency
     {
-        public ILogger Logger { get; set; } = NullLogger.Instance;
-
-        public void Save(AuditInfo auditInfo)
-        {
-            Logger.Info("Audit: " + JsonConvert.SerializeObject(auditInfo));
-        }
     }
 }
 
@@ -107,7 +97,6 @@ namespace UiPath.Application.Interfaces
 {
     public interface IAuditorConfiguration
     {
-        bool IsEnabled { get; }
     }
 
     /// <summary>The auditor of the current request.</summary>
@@ -123,7 +112,6 @@ namespace UiPath.Application.Audit
 
     public class AuditorConfiguration : IAuditorConfiguration, ISingletonDependency
     {
-        public bool IsEnabled => !string.Equals(ConfigurationManager.AppSettings["Audit.IsEnabled"], "false", StringComparison.OrdinalIgnoreCase);
     }
 
     public class AuditorProvider : IAuditorProvider, ISingletonDependency
@@ -137,28 +125,14 @@ namespace UiPath.Application.Audit
         }
     }
 
-    /// <summary>Audit of one call: times it and saves it to the store when completed, if auditing is on.</summary>
+    /// <summary>Audit of one call.</summary>
     public class Auditor
     {
-        private readonly IAuditorConfiguration _configuration;
-        private readonly IAuditStore _store;
-        private readonly Stopwatch _stopwatch = Stopwatch.StartNew();
-
         public Auditor(AuditInfo info, IAuditorConfiguration configuration, IAuditStore store)
         {
             Info = info;
-            _configuration = configuration;
-            _store = store;
         }
 
         public AuditInfo Info { get; }
-
-        public void Complete()
-        {
-            if (_configuration.IsEnabled)
-            {
-                _store.Save(Info);
-            }
-        }
     }
 }

@@ -75,26 +75,15 @@ namespace UiPath.Core.Resources
 
 namespace UiPath.Core.Logging
 {
-    using System.Threading;
-
-    /// <summary>Tenant and organization unit that the current request's log lines belong to.</summary>
+    /// <summary>Where a request's tenant and organization unit are handed to logging; no log line here carries them, so nothing is kept.</summary>
     public static class LogContext
     {
-        private static readonly AsyncLocal<int?> CurrentTenantId = new AsyncLocal<int?>();
-        private static readonly AsyncLocal<long?> CurrentOrganizationUnitId = new AsyncLocal<long?>();
-
-        public static int? TenantId => CurrentTenantId.Value;
-
-        public static long? OrganizationUnitId => CurrentOrganizationUnitId.Value;
-
         public static void SetTenantId(int tenantId)
         {
-            CurrentTenantId.Value = tenantId;
         }
 
         public static void SetOrganizationUnitId(long? organizationUnitId)
         {
-            CurrentOrganizationUnitId.Value = organizationUnitId;
         }
     }
 }

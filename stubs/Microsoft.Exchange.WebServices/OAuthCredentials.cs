@@ -1,6 +1,5 @@
 // Stand-in for Microsoft.Exchange.WebServices.Data.OAuthCredentials of the managed Exchange Web
-// Services library: the credentials a service sends with each request, made from an OAuth access
-// token, which goes out as a bearer authorization header.
+// Services library: credentials made from an OAuth access token, which must not be empty.
 using System;
 
 namespace Microsoft.Exchange.WebServices.Data
@@ -13,10 +12,6 @@ namespace Microsoft.Exchange.WebServices.Data
             {
                 throw new ArgumentNullException(nameof(token));
             }
-            AuthorizationHeader = "Bearer " + token;
         }
-
-        /// <summary>The value of the Authorization header the requests carry.</summary>
-        public string AuthorizationHeader { get; }
     }
 }

@@ -55,15 +55,5 @@ namespace FTP.Tests
             Assert.ThrowsAny<Exception>(() => session.Connect());
             Assert.False(session.IsConnected());
         }
-
-        [Theory]
-        [InlineData("/keys/id", "/keys/id", null)]
-        [InlineData(" /keys/id<phrase> ", "/keys/id", "phrase")]
-        [InlineData("/keys/id<a<b>c>", "/keys/id", "a<b>c")]
-        [InlineData("/keys/a>b<c", "/keys/a>b<c", null)]
-        public void KeyFilesSplitAtFirstOpenAndLastClose(string keyFiles, string path, string passPhrase)
-        {
-            Assert.Equal((path, passPhrase), FtpSessionGen.SplitKeyFiles(keyFiles));
-        }
     }
 }

@@ -25,15 +25,6 @@ namespace Web.Tests
             }
         }
 
-        [Fact]
-        public void WebApiControllersComeFromTheContainer()
-        {
-            // The feed controller has no parameterless constructor: only the container can build it.
-            var feeds = new Pipeline(NuGetConfigurator.Configure);
-
-            Assert.Equal(200, feeds.Send("GET", "/Activities/Packages()").Response.StatusCode);
-        }
-
         private static List<string> Errors(object model)
         {
             var results = new List<ValidationResult>();

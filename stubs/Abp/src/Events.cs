@@ -1,6 +1,5 @@
 // Stand-in for ABP's event bus (Abp.Events.Bus), which no registry serves for net48: event data base
 // class, handler interface and a bus that calls every handler the container holds for an event type.
-using System;
 using Abp.Events.Bus.Handlers;
 using Castle.Windsor;
 
@@ -8,7 +7,6 @@ namespace Abp.Events.Bus
 {
     public abstract class EventData
     {
-        public DateTime EventTime { get; set; } = DateTime.Now;
     }
 
     public interface IEventBus

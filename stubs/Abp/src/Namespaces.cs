@@ -13,9 +13,6 @@ namespace Abp.UI
 {
     public class UserFriendlyException : System.Exception
     {
-        public UserFriendlyException(string message) : base(message)
-        {
-        }
     }
 }
 
@@ -23,11 +20,6 @@ namespace Abp.Logging
 {
     public enum LogSeverity
     {
-        Debug,
-        Info,
-        Warn,
-        Error,
-        Fatal
     }
 }
 
@@ -35,7 +27,6 @@ namespace Abp.Domain.Entities
 {
     public interface IEntity<TPrimaryKey>
     {
-        TPrimaryKey Id { get; set; }
     }
 }
 

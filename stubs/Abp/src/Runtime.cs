@@ -109,8 +109,6 @@ namespace Abp.Domain.Uow
                 _outer = outer;
             }
 
-            public bool IsCompleted { get; private set; }
-
             public IDisposable DisableFilter(params string[] filterNames)
             {
                 var newlyDisabled = filterNames.Where(_disabledFilters.Add).ToList();
@@ -119,7 +117,6 @@ namespace Abp.Domain.Uow
 
             public Task CompleteAsync()
             {
-                IsCompleted = true;
                 return Task.FromResult(0);
             }
 

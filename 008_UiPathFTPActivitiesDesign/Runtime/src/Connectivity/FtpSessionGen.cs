@@ -108,7 +108,7 @@ namespace UiPath.FTP.Activities.Connectivity
     /// before the first "&lt;" and the pass phrase everything between it and the last "&gt;". Without
     /// both marks, in that order, the whole text is the path and there is no pass phrase.
     /// </summary>
-    internal static (string Path, string PassPhrase) SplitKeyFiles(string keyFiles)
+    private static (string Path, string PassPhrase) SplitKeyFiles(string keyFiles)
     {
       var value = keyFiles.Trim();
       int open = value.IndexOf('<');
