@@ -158,7 +158,7 @@ namespace Example
             Trace.Listeners.Add(new ConsoleTraceListener());
             var repository = o.Get("--file") == null
                 ? new MSalAccountsRepository()
-                : new MSalAccountsRepository(new UiPath.Mail.Services.EncryptedStorageService(o.Get("--file")), new UiPath.Mail.Services.JsonWrapper());
+                : new MSalAccountsRepository(o.Get("--file"));
             var p = o.Positional;
             return Run(() =>
             {

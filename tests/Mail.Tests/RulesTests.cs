@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -8,7 +9,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using UiPath.Mail;
-using UiPath.Mail.Contracts;
 using UiPath.Mail.Exchange;
 using UiPath.Mail.Exchange.GraphClient.Queries;
 using UiPath.Shared.Authentication.Microsoft.Models;
@@ -79,22 +79,30 @@ namespace Mail.Tests
         [Fact]
         public void RepositoryNumbersAccountsOfTheSameAddressAndFindsTheMostUsedApp()
         {
-            var repository = new MSalAccountsRepository(new MemoryStorage(), new JsonWrapper());
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
+            var repository = new MSalAccountsRepository(file);
             repository.AddAccount(new MSalAccount("app1", "bob@mail.test", "t1"));
             repository.AddAccount(new MSalAccount("app2", "bob@mail.test", "t2"));
             repository.AddAccount(new MSalAccount("app2", "ann@mail.test", "t2"));
             repository.AddAccount(new MSalAccount("app2", "ann@mail.test", "t2"));
 
-            Assert.Equal(new[] { "bob@mail.test", "bob@mail.test (1)", "ann@mail.test" }, repository.AllAccounts.Select(a => a.Name));
-            Assert.Equal(Tuple.Create("app2", "t2"), repository.GetMostPopularApp());
+            var reread = new MSalAccountsRepository(file);
+            Assert.Equal(new[] { "bob@mail.test", "bob@mail.test (1)", "ann@mail.test" }, reread.AllAccounts.Select(a => a.Name));
+            Assert.Equal(Tuple.Create("app2", "t2"), reread.GetMostPopularApp());
+            File.Delete(file);
         }
 
         [Fact]
         public void CorruptStorageReadsAsNoAccounts()
         {
-            var storage = new MemoryStorage();
-            storage.Store(Encoding.UTF8.GetBytes("not json"));
-            Assert.Empty(new MSalAccountsRepository(storage, new JsonWrapper()).AllAccounts);
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
+            new MSalAccountsRepository(file).AddAccount(new MSalAccount("app1", "bob@mail.test", "t1"));
+            var bytes = File.ReadAllBytes(file);
+            bytes[bytes.Length - 1] ^= 1;
+            File.WriteAllBytes(file, bytes);
+
+            Assert.Empty(new MSalAccountsRepository(file).AllAccounts);
+            File.Delete(file);
         }
 
         [Fact]
@@ -130,13 +138,6 @@ namespace Mail.Tests
             public JsonHandler(string json) => _json = json;
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
                 => Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(_json) });
-        }
-
-        private class MemoryStorage : IEncryptedStorageService
-        {
-            private byte[] _data;
-            public void Store(byte[] data) => _data = data;
-            public byte[] Get() => _data;
         }
     }
 }

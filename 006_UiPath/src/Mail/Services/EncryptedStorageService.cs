@@ -7,8 +7,7 @@ namespace UiPath.Mail.Services
 {
     /// <summary>
     /// Keeps bytes in one file, protected with DPAPI for the current user. A relative file name
-    /// lives under the user's local application data folder. DPAPI exists on Windows only; elsewhere
-    /// Store and Get throw PlatformNotSupportedException.
+    /// lives under the user's local application data folder.
     /// </summary>
     internal class EncryptedStorageService : IEncryptedStorageService
     {
