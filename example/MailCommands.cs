@@ -54,12 +54,9 @@ namespace Example
             var o = Options.Parse(args);
             return Run(() =>
             {
-                var original = MailServiceMethods.GetIMAPMessages(o.User(), o.Server("--imap-port"), 0, o.Get("--folder"),
-                    SecureSocketEncryption.None, false, false, false, CancellationToken.None)
-                    .FirstOrDefault(m => m.Subject == o.Get("--subject"));
+                var original = FindBySubject(o, "--imap-port", "--folder");
                 if (original == null)
                 {
-                    Console.WriteLine("no message with that subject");
                     return;
                 }
                 MailServiceMethods.SendSMTPMail(original, o.User(), o.Receiver(), o.Server("--port"), SecureSocketEncryption.None,
@@ -87,12 +84,9 @@ namespace Example
             var o = Options.Parse(args);
             return Run(() =>
             {
-                var message = MailServiceMethods.GetIMAPMessages(o.User(), o.Server("--port"), 0, o.Get("--from"),
-                    SecureSocketEncryption.None, false, false, false, CancellationToken.None)
-                    .FirstOrDefault(m => m.Subject == o.Get("--subject"));
+                var message = FindBySubject(o, "--port", "--from");
                 if (message == null)
                 {
-                    Console.WriteLine("no message with that subject");
                     return;
                 }
                 MailServiceMethods.MoveIMAPMailToFolder(o.User(), o.Server("--port"), o.Get("--to"), null, message,
@@ -203,6 +197,21 @@ namespace Example
                 Console.WriteLine($"error: {e.GetType().FullName}: {e.Message}");
                 return Task.FromResult(1);
             }
+        }
+
+        /// <summary>
+        /// The first message with the --subject in the IMAP folder that folderOption names, or null (said on the console).
+        /// </summary>
+        private static MailMessage FindBySubject(Options o, string portOption, string folderOption)
+        {
+            var message = MailServiceMethods.GetIMAPMessages(o.User(), o.Server(portOption), 0, o.Get(folderOption),
+                SecureSocketEncryption.None, false, false, false, CancellationToken.None)
+                .FirstOrDefault(m => m.Subject == o.Get("--subject"));
+            if (message == null)
+            {
+                Console.WriteLine("no message with that subject");
+            }
+            return message;
         }
 
         private static void Print(List<MailMessage> messages)
