@@ -15,11 +15,11 @@ if ! redis-cli -p 10379 ping >/dev/null 2>&1; then
     --pidfile "$redis/redis.pid" --logfile "$redis/redis.log" --save "" --appendonly no
 fi
 
-dotnet build 009_UiPathWeb/UiPath.Web.csproj -nologo -v q -clp:ErrorsOnly >"$run/build.log" 2>&1 || { cat "$run/build.log"; exit 1; }
+dotnet build UiPath.Web/UiPath.Web.csproj -nologo -v q -clp:ErrorsOnly >"$run/build.log" 2>&1 || { cat "$run/build.log"; exit 1; }
 rm -rf "$run/site/bin"
-cp -r 009_UiPathWeb/bin/Debug/net48 "$run/site/bin"
-cp 009_UiPathWeb/Web.config "$run/site/Web.config"
-cp 009_UiPathWeb/App_Data/data.json "$run/site/App_Data/data.json"
+cp -r UiPath.Web/bin/Debug/net48 "$run/site/bin"
+cp UiPath.Web/Web.config "$run/site/Web.config"
+cp UiPath.Web/App_Data/data.json "$run/site/App_Data/data.json"
 
 bash "$root/servers/web/stop.sh" "$instance" >/dev/null 2>&1 || true
 setsid fastcgi-mono-server4 /applications=/:"$run/site/" /socket=tcp:127.0.0.1:$fcgi \

@@ -1,5 +1,5 @@
 // Stands in for the orchestrator server's REST API, for the ten operations the client in
-// 003_UiPathPersistenceOrchestratorCli calls: credential-store hosts kept in memory, update logs,
+// UiPath.Persistence.Orchestrator.Client calls: credential-store hosts kept in memory, update logs,
 // available versions, tenants and logins read from data.json beside it. Written from the client's
 // calls and models.
 using System;
