@@ -10,7 +10,7 @@ using UiPath.Studio.Activities.Api;
 namespace Example
 {
     /// <summary>
-    /// Commands for the mail designer (005): organization settings read through the designer
+    /// Commands for the mail designer: organization settings read through the designer
     /// host, here the host-API stand-in.
     /// </summary>
     internal static class DesignCommands

@@ -5,7 +5,7 @@ using UiPath.FTP.Activities.Connectivity;
 
 namespace Example
 {
-    /// <summary>Commands for the FTP part (008): the connection dialog's "Test connection".</summary>
+    /// <summary>Commands for the FTP part: the connection dialog's "Test connection".</summary>
     internal static class FtpCommands
     {
         public static void Register(IDictionary<string, Command> commands)

@@ -18,7 +18,7 @@ using UiPath.Shared.Services.Graph.Mail.Models;
 namespace Example
 {
     /// <summary>
-    /// Commands for the mail runtime (006): SMTP, POP3 and IMAP against a mail server, Graph mail
+    /// Commands for the mail runtime: SMTP, POP3 and IMAP against a mail server, Graph mail
     /// queries, and the stored Exchange accounts. Options are "--name value"; flags stand alone.
     /// </summary>
     internal static class MailCommands

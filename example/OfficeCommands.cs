@@ -5,7 +5,7 @@ using UiPath.MicrosoftOffice365.Activities;
 
 namespace Example
 {
-    /// <summary>Commands for the Office 365 activities (010).</summary>
+    /// <summary>Commands for the Office 365 activities.</summary>
     internal static class OfficeCommands
     {
         public static void Register(IDictionary<string, Command> commands)

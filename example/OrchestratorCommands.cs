@@ -13,7 +13,7 @@ using UiPath.Persistence.Orchestrator.Client.Models;
 
 namespace Example
 {
-    /// <summary>Commands for the REST client (003): its models and its ten operations against a server.</summary>
+    /// <summary>Commands for the REST client: its models and its ten operations against a server.</summary>
     internal static class OrchestratorCommands
     {
         private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
@@ -27,8 +27,8 @@ namespace Example
 
         public static void Register(IDictionary<string, Command> commands)
         {
-            commands["model-check"] = new Command("model-check MODEL FILE   (a 003 model's JSON: Validate(), then the JSON written back)", ModelCheck);
-            commands["enum-text"] = new Command("enum-text ENUM TEXT   (a 003 enum: wire text to value and back)", EnumText);
+            commands["model-check"] = new Command("model-check MODEL FILE   (a REST client model's JSON: Validate(), then the JSON written back)", ModelCheck);
+            commands["enum-text"] = new Command("enum-text ENUM TEXT   (a REST client enum: wire text to value and back)", EnumText);
             commands["hosts-list"] = new Command("hosts-list URL [filter=..] [top=N] [skip=N] [orderby=..] [select=..] [expand=..] [count=true]", args => Call(args, HostsList));
             commands["hosts-create"] = new Command("hosts-create URL HOST_FILE", args => Call(args, HostsCreate));
             commands["hosts-get"] = new Command("hosts-get URL KEY [expand=..] [select=..]", args => Call(args, HostsGet));

@@ -6,7 +6,7 @@ using UiPath.Studio.Activities.Api;
 
 namespace Example
 {
-    /// <summary>Commands for the persistence parts: the host window helper (002).</summary>
+    /// <summary>Commands for the persistence parts: the host window helper.</summary>
     internal static class PersistenceCommands
     {
         public static void Register(IDictionary<string, Command> commands)

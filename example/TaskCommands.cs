@@ -7,7 +7,7 @@ using UiPath.Persistence.Activities.Model.Task;
 
 namespace Example
 {
-    /// <summary>Commands for the task model (004).</summary>
+    /// <summary>Commands for the task model.</summary>
     internal static class TaskCommands
     {
         /// <summary>The smallest task a caller of the model library writes: a type and a clone.</summary>
