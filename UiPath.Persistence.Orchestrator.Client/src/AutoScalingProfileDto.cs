@@ -129,7 +129,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         internal static string ToSerializedValue(this AutoScalingProfileDtoType? value)
         {
             // A null input gives null rather than throwing.
-            return value == null ? (string)null : value.Value.ToSerializedValue();
+            return value == null ? null : value.Value.ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this AutoScalingProfileDtoType value)

@@ -7,7 +7,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         /// </summary>
         internal static string ToSerializedValue(this CloudTemplateDtoMachinePoolType? value)
         {
-            return value == null ? (string)null : value.Value.ToSerializedValue();
+            return value == null ? null : value.Value.ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this CloudTemplateDtoMachinePoolType value)

@@ -93,7 +93,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
     {
         internal static string ToSerializedValue(this CredentialStoreHostResourceDtoType? value)
         {
-            return value == null ? (string)null : value.Value.ToSerializedValue();
+            return value == null ? null : value.Value.ToSerializedValue();
         }
 
         /// <summary>

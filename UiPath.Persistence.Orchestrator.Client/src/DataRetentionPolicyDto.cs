@@ -101,7 +101,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
     {
         internal static string ToSerializedValue(this DataRetentionPolicyDtoDataType? value)
         {
-            return value == null ? (string)null : value.Value.ToSerializedValue();
+            return value == null ? null : value.Value.ToSerializedValue();
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
     {
         internal static string ToSerializedValue(this ProcessCountsSortingPaginationFilterDirection? value)
         {
-            return value == null ? (string)null : value.Value.ToSerializedValue();
+            return value == null ? null : value.Value.ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this ProcessCountsSortingPaginationFilterDirection value)

@@ -18,7 +18,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         {
             // Casting unwraps the nullable, so the call binds to the non-nullable overload below
             // instead of calling this one again.
-            return value == null ? (string)null :  ((RuntimesSortingPaginationFilterDirection)value).ToSerializedValue();
+            return value == null ? null :  ((RuntimesSortingPaginationFilterDirection)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this RuntimesSortingPaginationFilterDirection value)

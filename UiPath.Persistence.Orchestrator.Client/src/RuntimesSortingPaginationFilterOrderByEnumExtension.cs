@@ -19,7 +19,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         {
             // The cast to the non-nullable type picks the switch overload; without it the call
             // would resolve back to this method.
-            return value == null ? (string)null :  ((RuntimesSortingPaginationFilterOrderBy)value).ToSerializedValue();
+            return value == null ? null :  ((RuntimesSortingPaginationFilterOrderBy)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this RuntimesSortingPaginationFilterOrderBy value)

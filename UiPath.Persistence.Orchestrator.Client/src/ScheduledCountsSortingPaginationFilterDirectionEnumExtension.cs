@@ -17,7 +17,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         {
             // Unwrapping with the cast makes the call bind to the non-nullable overload rather
             // than to this one.
-            return value == null ? (string)null :  ((ScheduledCountsSortingPaginationFilterDirection)value).ToSerializedValue();
+            return value == null ? null :  ((ScheduledCountsSortingPaginationFilterDirection)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this ScheduledCountsSortingPaginationFilterDirection value)

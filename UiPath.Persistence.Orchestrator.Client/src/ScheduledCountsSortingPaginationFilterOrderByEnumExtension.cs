@@ -18,7 +18,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         {
             // The explicit cast selects the non-nullable overload; the nullable one would
             // otherwise be chosen again.
-            return value == null ? (string)null :  ((ScheduledCountsSortingPaginationFilterOrderBy)value).ToSerializedValue();
+            return value == null ? null :  ((ScheduledCountsSortingPaginationFilterOrderBy)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this ScheduledCountsSortingPaginationFilterOrderBy value)

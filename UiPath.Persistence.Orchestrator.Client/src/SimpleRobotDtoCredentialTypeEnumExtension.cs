@@ -16,7 +16,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         internal static string ToSerializedValue(this SimpleRobotDtoCredentialType? value)
         {
             // The cast makes the call bind to the non-nullable overload rather than this one.
-            return value == null ? (string)null :  ((SimpleRobotDtoCredentialType)value).ToSerializedValue();
+            return value == null ? null :  ((SimpleRobotDtoCredentialType)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this SimpleRobotDtoCredentialType value)

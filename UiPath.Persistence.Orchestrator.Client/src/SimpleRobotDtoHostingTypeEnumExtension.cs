@@ -17,7 +17,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         {
             // Without the cast, overload resolution would pick this nullable method again instead
             // of the switch.
-            return value == null ? (string)null :  ((SimpleRobotDtoHostingType)value).ToSerializedValue();
+            return value == null ? null :  ((SimpleRobotDtoHostingType)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this SimpleRobotDtoHostingType value)

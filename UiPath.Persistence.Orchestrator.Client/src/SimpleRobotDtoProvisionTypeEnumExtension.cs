@@ -16,7 +16,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         internal static string ToSerializedValue(this SimpleRobotDtoProvisionType? value)
         {
             // The cast unwraps the nullable so the switch overload is the one called.
-            return value == null ? (string)null :  ((SimpleRobotDtoProvisionType)value).ToSerializedValue();
+            return value == null ? null :  ((SimpleRobotDtoProvisionType)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this SimpleRobotDtoProvisionType value)

@@ -17,7 +17,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         internal static string ToSerializedValue(this SimpleRobotDtoType? value)
         {
             // The cast to the non-nullable enum picks the switch overload rather than this method.
-            return value == null ? (string)null :  ((SimpleRobotDtoType)value).ToSerializedValue();
+            return value == null ? null :  ((SimpleRobotDtoType)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this SimpleRobotDtoType value)

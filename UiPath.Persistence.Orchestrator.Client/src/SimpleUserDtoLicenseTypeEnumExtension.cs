@@ -18,7 +18,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         internal static string ToSerializedValue(this SimpleUserDtoLicenseType? value)
         {
             // Casting selects the non-nullable overload, which holds the actual mapping.
-            return value == null ? (string)null :  ((SimpleUserDtoLicenseType)value).ToSerializedValue();
+            return value == null ? null :  ((SimpleUserDtoLicenseType)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this SimpleUserDtoLicenseType value)

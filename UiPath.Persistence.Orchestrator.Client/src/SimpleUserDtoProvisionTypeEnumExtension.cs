@@ -16,7 +16,7 @@ namespace UiPath.Persistence.Orchestrator.Client.Models
         internal static string ToSerializedValue(this SimpleUserDtoProvisionType? value)
         {
             // The cast unwraps the nullable so the call resolves to the switch overload.
-            return value == null ? (string)null :  ((SimpleUserDtoProvisionType)value).ToSerializedValue();
+            return value == null ? null :  ((SimpleUserDtoProvisionType)value).ToSerializedValue();
         }
 
         internal static string ToSerializedValue(this SimpleUserDtoProvisionType value)
