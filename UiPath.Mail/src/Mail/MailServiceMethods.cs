@@ -92,7 +92,7 @@ namespace UiPath.Mail
             // This instance is replaced on the next line, only the converted message is used.
             MimeMessage mimemessage = new MimeMessage();
             // first we create a mimemessage with the body and subject, etc and attachments
-            mimemessage = (MimeMessage)MimeMessage.CreateFromMailMessage(mailMessage);
+            mimemessage = MimeMessage.CreateFromMailMessage(mailMessage);
 
             // Order matters. The new body, with its text and attachments, comes first in the
             // multipart/mixed, and the original message follows as an embedded part.
@@ -101,10 +101,10 @@ namespace UiPath.Mail
                 // then we add to the original message, the .eml HTML format (with headers) to not loose it
                 var forwardMessage = MimeMessage.CreateFromMailMessage(originalMessage);
                 var embedded = new MessagePart { Message = forwardMessage };
-                var forward = new Multipart("mixed") { (MimeEntity)mimemessage.Body, (MimeEntity)embedded };
+                var forward = new Multipart("mixed") { mimemessage.Body, embedded };
 
                 // then we replace the current body of the original message with the attachments and resulted body
-                mimemessage.Body = (MimeEntity)forward;
+                mimemessage.Body = forward;
             }
 
 
