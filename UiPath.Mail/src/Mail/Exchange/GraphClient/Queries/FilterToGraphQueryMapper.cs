@@ -82,7 +82,7 @@ namespace UiPath.Mail.Exchange.GraphClient.Queries
 
         private static string Negate(string query)
         {
-            return string.Format("not ({0})", query);
+            return string.Format(GraphQueryConstants.NegatedConditionTemplate, query);
         }
 
         private static string BuildSingleFilter(MailFilterField field, string value, string operatorTemplate)
