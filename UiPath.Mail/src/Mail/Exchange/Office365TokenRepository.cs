@@ -5,7 +5,7 @@ namespace UiPath.Mail.Exchange
 {
     internal class Office365TokenRepository
     {
-        private readonly IEncryptedStorageService _ecEncryptedStorageService;
+        private readonly IEncryptedStorageService _encryptedStorageService;
 
         /// <summary>
         /// The parameterless constructor always uses the storage file named here; the other
@@ -14,18 +14,18 @@ namespace UiPath.Mail.Exchange
         public Office365TokenRepository() : this(new EncryptedStorageService("tokens.msalcache.bin3")) { }
         public Office365TokenRepository(IEncryptedStorageService encryptedStorage)
         {
-            _ecEncryptedStorageService = encryptedStorage;
+            _encryptedStorageService = encryptedStorage;
         }
         public byte[] GetToken()
         {
-            return _ecEncryptedStorageService.Get(); 
+            return _encryptedStorageService.Get(); 
         }
         /// <summary>
         /// Whatever bytes are passed go to storage unchanged.
         /// </summary>
         public void StoreToken(byte[] data)
         {
-            _ecEncryptedStorageService.Store(data);
+            _encryptedStorageService.Store(data);
         }
     }
 }
