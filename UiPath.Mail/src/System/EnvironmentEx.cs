@@ -1,11 +1,3 @@
-using MailKit.Net.Smtp;
-using MimeKit;
-using System;
-
-using Newtonsoft.Json.Linq;
-using System.Linq;
-using UiPath.Shared;
-
 namespace System
 {
     public static class EnvironmentEx
@@ -28,11 +20,11 @@ namespace System
             Collections.IDictionary environmentVariables = Environment.GetEnvironmentVariables();
             foreach (string env in environmentVariables.Keys)
             {
-                var path2 = ((string)environmentVariables[env]).ToLowerInvariant();
-                if (path.Contains(path2) && path2.Length > ((string)entry.Value).Length)
+                var value = ((string)environmentVariables[env]).ToLowerInvariant();
+                if (path.Contains(value) && value.Length > ((string)entry.Value).Length)
                 {
                     entry.Key = env;
-                    entry.Value = path2;
+                    entry.Value = value;
                 }
             }
 

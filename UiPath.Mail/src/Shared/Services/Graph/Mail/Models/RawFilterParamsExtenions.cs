@@ -1,6 +1,4 @@
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
-using UiPath.Shared.Models;
 
 namespace UiPath.Shared.Services.Graph.Mail.Models
 {
