@@ -568,7 +568,7 @@ namespace UiPath.Mail.Exchange
             var filter = new SearchFilterCollection(LogicalOperator.And)
             {
                 new IsEqualTo(FolderSchema.FolderClass, "IPF.Note"),
-                new IsEqualTo(new ExtendedPropertyDefinition(0x10F4, MapiPropertyType.Boolean), false),
+                new IsEqualTo(new ExtendedPropertyDefinition(PropTags.PrHiddenTag, MapiPropertyType.Boolean), false),
                 new Not(new IsEqualTo(new ExtendedPropertyDefinition(0x361F, MapiPropertyType.Boolean), true))
             };
 
@@ -593,7 +593,7 @@ namespace UiPath.Mail.Exchange
             var filters = new SearchFilterCollection(LogicalOperator.And)
             {
                 new IsEqualTo(FolderSchema.FolderClass, "IPF.Note"),
-                new IsEqualTo(new ExtendedPropertyDefinition(0x10F4, MapiPropertyType.Boolean), false),
+                new IsEqualTo(new ExtendedPropertyDefinition(PropTags.PrHiddenTag, MapiPropertyType.Boolean), false),
                 new IsNotEqualTo(FolderSchema.ParentFolderId, excludedParentFolder.Id.UniqueId)
             };
 
@@ -603,7 +603,7 @@ namespace UiPath.Mail.Exchange
 
         private static List<Folder> ExtractFolders(ExchangeService exchangeService, WellKnownFolderName parent, SearchFilterCollection filter)
         {
-            var parentFolderIdEntryIdProperty = new ExtendedPropertyDefinition(0x0FFF, MapiPropertyType.Binary);
+            var parentFolderIdEntryIdProperty = new ExtendedPropertyDefinition(PropTags.PrEntryTag, MapiPropertyType.Binary);
             var view = new FolderView(NumberOfItemsPerRequest)
             {
                 Traversal = FolderTraversal.Deep,
@@ -636,7 +636,7 @@ namespace UiPath.Mail.Exchange
 
         private static List<Folder> ExtractSearchFolders(ExchangeService exchangeService, WellKnownFolderName parent, SearchFilterCollection filter)
         {
-            var parentFolderIdEntryIdProperty = new ExtendedPropertyDefinition(0x36DA, MapiPropertyType.Binary);
+            var parentFolderIdEntryIdProperty = new ExtendedPropertyDefinition(PropTags.PrExtendedFolderFlagsTag, MapiPropertyType.Binary);
             var view = new FolderView(NumberOfItemsPerRequest)
             {
                 Traversal = FolderTraversal.Deep,
@@ -662,7 +662,7 @@ namespace UiPath.Mail.Exchange
 
         private static HashSet<string> GetSpecialFoldersEntries(ExchangeService exchangeService)
         {
-            var specialFoldersEntryIdProperty = new ExtendedPropertyDefinition(0x36D8, MapiPropertyType.BinaryArray);
+            var specialFoldersEntryIdProperty = new ExtendedPropertyDefinition(PropTags.PrAdditionalRenEntryIds, MapiPropertyType.BinaryArray);
             var inboxFolder = Folder.Bind(exchangeService, WellKnownFolderName.Inbox,
                 new PropertySet(specialFoldersEntryIdProperty));
             var entries = new HashSet<string>();
