@@ -36,9 +36,9 @@ namespace UiPath.Mail.Exchange
         /// </summary>
         protected int _mailNumberLimit = 100;
 
-        protected ExchangeBaseFilters(IMailService mailMailService, string selectedAccount, string folderName)
+        protected ExchangeBaseFilters(IMailService mailService, string selectedAccount, string folderName)
         {
-            _mailService = mailMailService;
+            _mailService = mailService;
             _selectedAccount = selectedAccount;
             _folderName = folderName;
             _filterCollection = new List<SearchFilter>();

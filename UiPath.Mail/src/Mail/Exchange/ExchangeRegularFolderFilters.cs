@@ -11,8 +11,8 @@ namespace UiPath.Mail.Exchange
     /// </summary>
     internal class ExchangeRegularFolderFilters :ExchangeBaseFilters
     {
-        public ExchangeRegularFolderFilters(IMailService mailMailService, string selectedAccount, string folderName)
-            : base(mailMailService, selectedAccount, folderName)
+        public ExchangeRegularFolderFilters(IMailService mailService, string selectedAccount, string folderName)
+            : base(mailService, selectedAccount, folderName)
         {
         }
 

@@ -11,8 +11,8 @@ namespace UiPath.Mail.Exchange
     /// </summary>
     internal class ExchangeSearchFolderFilters : ExchangeBaseFilters
     {
-        public ExchangeSearchFolderFilters(IMailService mailMailService, string selectedAccount, string folderName) : 
-            base(mailMailService, selectedAccount, folderName)
+        public ExchangeSearchFolderFilters(IMailService mailService, string selectedAccount, string folderName) : 
+            base(mailService, selectedAccount, folderName)
         {
         }
 
