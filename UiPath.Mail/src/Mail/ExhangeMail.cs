@@ -19,10 +19,10 @@ namespace UiPath.Mail
     {
         /// <summary>
         /// Priority and body failures are only traced. Header, address and attachment failures are
-        /// rethrown as ExchangeException. Attachments are loaded only when saveattchements is true.
+        /// rethrown as ExchangeException. Attachments are loaded only when saveAttachments is true.
         /// </summary>
-        public static MailMessage CreateMailMessageFromEmailMessage(EmailMessage mimemessage,
-            bool saveattchements = false)
+        public static MailMessage CreateMailMessageFromEmailMessage(EmailMessage emailMessage,
+            bool saveAttachments = false)
         {
             var mm = new MailMessage();
 
@@ -30,11 +30,11 @@ namespace UiPath.Mail
             mm.Priority = MailPriority.Normal;
             try
             {
-                if (mimemessage.Importance == Importance.High)
+                if (emailMessage.Importance == Importance.High)
                 {
                     mm.Priority = MailPriority.High;
                 }
-                if (mimemessage.Importance == Importance.Low)
+                if (emailMessage.Importance == Importance.Low)
                 {
                     mm.Priority = MailPriority.Low;
                 }
@@ -48,42 +48,42 @@ namespace UiPath.Mail
             {
                 // Uid carries the Exchange item id. DeleteMail and MoveMessageToFolder rebuild the
                 // ItemId from it.
-                mm.Headers.Add("Uid", mimemessage.Id.UniqueId);
+                mm.Headers.Add("Uid", emailMessage.Id.UniqueId);
                 // Dates are stored as text in the current culture's default format.
-                mm.Headers["DateCreated"] = mimemessage.DateTimeCreated.ToString();
-                mm.Headers["DateRecieved"] = mimemessage.DateTimeReceived.ToString();
-                mm.Headers["Date"] = mimemessage.DateTimeSent.ToString();
-                mm.Headers["IsRead"] = mimemessage.IsRead.ToString();
+                mm.Headers["DateCreated"] = emailMessage.DateTimeCreated.ToString();
+                mm.Headers["DateRecieved"] = emailMessage.DateTimeReceived.ToString();
+                mm.Headers["Date"] = emailMessage.DateTimeSent.ToString();
+                mm.Headers["IsRead"] = emailMessage.IsRead.ToString();
 
                 //Sender
-                mm.From = new MailAddress(mimemessage.From.Address, mimemessage.From.Name);
+                mm.From = new MailAddress(emailMessage.From.Address, emailMessage.From.Name);
 
                 //Subject.
-                mm.Subject = mimemessage.Subject;
+                mm.Subject = emailMessage.Subject;
 
                 // Sender is optional. Any failure in this block, including a missing From,
                 // surfaces as ExchangeException.
-                if (mimemessage.Sender != null)
+                if (emailMessage.Sender != null)
                 {
-                    mm.Sender = new MailAddress(mimemessage.Sender.Address, mimemessage.Sender.Name);
+                    mm.Sender = new MailAddress(emailMessage.Sender.Address, emailMessage.Sender.Name);
                 }
 
-                foreach (var item in mimemessage.ToRecipients)
+                foreach (var item in emailMessage.ToRecipients)
                 {
                     mm.To.Add(new MailAddress(item.Address, item.Name));
                 }
 
-                foreach (var item in mimemessage.CcRecipients)
+                foreach (var item in emailMessage.CcRecipients)
                 {
                     mm.CC.Add(new MailAddress(item.Address, item.Name));
                 }
 
-                foreach (var item in mimemessage.BccRecipients)
+                foreach (var item in emailMessage.BccRecipients)
                 {
                     mm.Bcc.Add(new MailAddress(item.Address, item.Name));
                 }
 
-                foreach (var item in mimemessage.ReplyTo)
+                foreach (var item in emailMessage.ReplyTo)
                 {
                     mm.ReplyToList.Add(new MailAddress(item.Address, item.Name));
                 }
@@ -95,8 +95,8 @@ namespace UiPath.Mail
             //body
             try
             {
-                mm.IsBodyHtml = mimemessage.Body.BodyType == BodyType.HTML;
-                mm.Body = mimemessage.Body.Text;
+                mm.IsBodyHtml = emailMessage.Body.BodyType == BodyType.HTML;
+                mm.Body = emailMessage.Body.Text;
             }
             catch (Exception ex)
             {
@@ -108,9 +108,9 @@ namespace UiPath.Mail
             {
                 // Each attachment costs a Load call to the server, so they are converted only on
                 // request.
-                if (mimemessage.Attachments.Count > 0 & saveattchements)
+                if (emailMessage.Attachments.Count > 0 & saveAttachments)
                 {
-                    foreach (var mailAttachment in mimemessage.Attachments)
+                    foreach (var mailAttachment in emailMessage.Attachments)
                     {
                         // A failing attachment is traced and skipped so the rest of the message
                         // still converts.
@@ -324,9 +324,9 @@ namespace UiPath.Mail
 
             email.Subject = mailMessage.Subject;
 
-            BodyType body_type = IsBodyHtml ? BodyType.HTML : BodyType.Text;
+            BodyType bodyType = IsBodyHtml ? BodyType.HTML : BodyType.Text;
 
-            email.Body = new MessageBody(body_type, mailMessage.Body);
+            email.Body = new MessageBody(bodyType, mailMessage.Body);
 
             if (mailMessage.Attachments != null)
             {
