@@ -106,11 +106,11 @@ namespace UiPath.Mail.Activities.Design.Common
             /// </summary>
             public IntPtr FindMainWindow(int processId)
             {
-                this._bestHandle = (IntPtr)0;
+                this._bestHandle = IntPtr.Zero;
                 this._processId = processId;
                 var callback = new NativeMethods.EnumThreadWindowsCallback(this.EnumWindowsCallback);
                 NativeMethods.EnumWindows(callback, IntPtr.Zero);
-                GC.KeepAlive((object)callback);
+                GC.KeepAlive(callback);
                 return this._bestHandle;
             }
 
@@ -119,14 +119,14 @@ namespace UiPath.Mail.Activities.Design.Common
             // (Typical example can be a message box with MessageBox.Show(null...)
             private bool IsMainWindow(IntPtr handle)
             {
-                if (NativeMethods.GetWindow(new HandleRef((object)this, handle), (int)GetWindowParameter.Owner) != IntPtr.Zero || !NativeMethods.IsWindowVisible(new HandleRef((object)this, handle)) || ((uint)NativeMethods.GetWindowLong(new HandleRef((object)this, handle), (int)GetWindowLong.Style) & (uint)WindowStyle.Popup) == (uint)WindowStyle.Popup)
+                if (NativeMethods.GetWindow(new HandleRef(this, handle), (int)GetWindowParameter.Owner) != IntPtr.Zero || !NativeMethods.IsWindowVisible(new HandleRef(this, handle)) || (NativeMethods.GetWindowLong(new HandleRef(this, handle), (int)GetWindowLong.Style) & (uint)WindowStyle.Popup) == (uint)WindowStyle.Popup)
                     return false;
                 return true;
             }
 
             private bool EnumWindowsCallback(IntPtr handle, IntPtr extraParameter)
             {
-                NativeMethods.GetWindowThreadProcessId(new HandleRef((object)this, handle), out int processParameter);
+                NativeMethods.GetWindowThreadProcessId(new HandleRef(this, handle), out int processParameter);
                 if (processParameter != this._processId || !IsMainWindow(handle))
                 {
                     return true;
@@ -144,8 +144,8 @@ namespace UiPath.Mail.Activities.Design.Common
         /// </summary>
         internal enum WindowStyle : uint
         {
-            Child = 1073741824, // 0x40000000
-            Popup = 2147483648, // 0x80000000
+            Child = 0x40000000,
+            Popup = 0x80000000,
         }
 
         internal enum GetWindowLong
@@ -153,7 +153,7 @@ namespace UiPath.Mail.Activities.Design.Common
             /// <summary>
             /// The native index for the window style, which is negative.
             /// </summary>
-            Style = -16, // 0xFFFFFFF0
+            Style = -16,
         }
 
         internal enum GetWindowParameter
