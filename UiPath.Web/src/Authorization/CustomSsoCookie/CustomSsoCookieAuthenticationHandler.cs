@@ -16,20 +16,20 @@ namespace UiPath.Web.Authorization.CustomSsoCookie
         {
             string cookie = Request.Cookies[Options.CookieName];
 
-            AuthenticationTicket unauthorizedTicket = GetUnauthorizedTicket();
+            AuthenticationTicket ticket = GetUnauthorizedTicket();
 
             if (string.IsNullOrWhiteSpace(cookie) || Request.Path.ToString().ToLower().Contains("/account"))
             {
-                return Task.FromResult(unauthorizedTicket);
+                return Task.FromResult(ticket);
             }
 
             string username;
             if (CustomSsoCookieParser.TryGetUsername(cookie, out username))
             {
-                unauthorizedTicket = GetAuthenticationTicket(username);
+                ticket = GetAuthenticationTicket(username);
             }
 
-            return Task.FromResult(unauthorizedTicket);
+            return Task.FromResult(ticket);
         }
 
         private AuthenticationTicket GetAuthenticationTicket(string username)
