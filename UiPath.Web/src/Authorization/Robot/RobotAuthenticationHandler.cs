@@ -37,8 +37,7 @@ namespace UiPath.Web.Authorization.Robot
 
             if (authorization != null && authorization.Scheme == "UiRobot" && !string.IsNullOrEmpty(authorization.Parameter))
             {
-                string robotKey = string.Empty;
-                robotKey = authorization.Parameter;
+                string robotKey = authorization.Parameter;
 
                 ICacheManager cacheManager = null;
                 try
