@@ -9,7 +9,6 @@ using UiPath.Web.Controllers;
 using ActionDescriptorExtensions = Abp.Web.Mvc.Extensions.ActionDescriptorExtensions;
 using UiPath.WebApi.Attributes;
 using UiPath.WebApi.Helpers;
-using System.Collections.Generic;
 using UiPath.Application.Audit;
 
 namespace UiPath.Web.Filters
@@ -49,17 +48,17 @@ namespace UiPath.Web.Filters
             {
                 return;
             }
-            var auditAttributes = AuditHelper.GetAuditAttribute(methodInfo);
-            if (auditAttributes == null)
+            var auditAttribute = AuditHelper.GetAuditAttribute(methodInfo);
+            if (auditAttribute == null)
             {
                 return;
             }
 
             var auditInfo = AuditHelper.CreateAuditInfo(
-                auditAttributes,
+                auditAttribute,
                 filterContext.ActionDescriptor.ControllerDescriptor.ControllerType,
                 methodInfo,
-                (IDictionary<string, object>)filterContext.ActionParameters,
+                filterContext.ActionParameters,
                 _session,
                 _clientInfoProvider);
 
