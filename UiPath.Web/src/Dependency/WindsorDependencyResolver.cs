@@ -51,8 +51,7 @@ namespace UiPath.Web.Dependency
         {
             // ResolveAll returns an empty array for an unregistered type, which Web API treats as
             // no services.
-            object[] services = this._container.ResolveAll(t).Cast<object>().ToArray();
-            return services;
+            return this._container.ResolveAll(t).Cast<object>().ToArray();
         }
 
         /// <summary>

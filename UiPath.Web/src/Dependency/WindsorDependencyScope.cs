@@ -59,8 +59,7 @@ namespace UiPath.Web.Dependency
         /// <returns>retrieved services</returns>
         public IEnumerable<object> GetServices(Type t)
         {
-            object[] services = this._container.ResolveAll(t).Cast<object>().ToArray();
-            return services;
+            return this._container.ResolveAll(t).Cast<object>().ToArray();
         }
 
         /// <summary>
