@@ -7,15 +7,14 @@ using System.Threading.Tasks;
 using Microsoft.Graph;
 
 using UiPath.MicrosoftOffice365.Enums;
-using event_ = Microsoft.Graph.Event;
 
 namespace UiPath.MicrosoftOffice365.Activities.Extensions
 {
     public static class CalendarExtensions
     {
-        public static async Task<event_> AddAttachmentAsync(
+        public static async Task<Event> AddAttachmentAsync(
             this GraphServiceClient graphClient,
-            event_ eventToUpdate,
+            Event eventToUpdate,
             string filePath,
             CancellationToken cancellationToken)
         {
@@ -33,9 +32,9 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             return await graphClient.Me.Events[eventToUpdate.Id].Request().GetAsync(cancellationToken);
         }
 
-        public static async Task<event_> AddAttendeeAsync(
+        public static async Task<Event> AddAttendeeAsync(
             this GraphServiceClient graphClient,
-            event_ eventItem,
+            Event eventItem,
             string name,
             string emailAddress,
             AttendeeType attendeeType,
@@ -49,13 +48,13 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
                 EmailAddress = new EmailAddress { Address = emailAddress, Name = name },
                 Type = attendeeType
             });
-            var newEvent = new event_ { Attendees = attendees };
+            var newEvent = new Event { Attendees = attendees };
             return await graphClient.Me.Events[eventItem.Id].Request().UpdateAsync(newEvent, cancellationToken);
         }
 
-        public static async Task<event_> AddLocationAsync(
+        public static async Task<Event> AddLocationAsync(
             this GraphServiceClient graphClient,
-            event_ oldEvent,
+            Event oldEvent,
             string city,
             string countryOrRegion,
             string postalCode,
@@ -95,7 +94,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
                 };
             }
 
-            var newEvent = new event_ { Location = location };
+            var newEvent = new Event { Location = location };
 
             var result = await graphClient.Me.Events[oldEvent.Id].Request().UpdateAsync(newEvent, cancellationToken);
             // The location just sent is copied onto the returned event, so callers see it even if
@@ -104,7 +103,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             return result;
         }
 
-        public static async Task<event_> CreateEventAsync(
+        public static async Task<Event> CreateEventAsync(
             this GraphServiceClient graphClient,
             Calendar calendar,
             string subject,
@@ -123,7 +122,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             // The Prefer header makes the service return start and end in the given time zone
             // rather than UTC.
             var request = serverCalendar.Events.Request().Header("Prefer", "outlook.timezone=\"" + timeZone + "\"");
-            var event_ = new event_
+            var newEvent = new Event
             {
                 Subject = subject,
                 Body = new ItemBody { ContentType = isBodyHTML ? BodyType.Html : BodyType.Text, Content = body },
@@ -142,12 +141,12 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
                 ShowAs = showAs
             };
             // This request takes no cancellation token, unlike the other calls in this class.
-            return await request.AddAsync(event_);
+            return await request.AddAsync(newEvent);
         }
 
         public static async Task DeleteEventAsync(
             this GraphServiceClient graphClient,
-            event_ eventItem,
+            Event eventItem,
             CancellationToken cancellationToken)
         {
             await graphClient.Me.Events[eventItem.Id].Request().DeleteAsync(cancellationToken);
@@ -164,9 +163,9 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
                 : calendars.Where(a => a.Owner.Address == userEmail).ToArray();
         }
 
-        public static async Task<event_> ModifyEventAsync(
+        public static async Task<Event> ModifyEventAsync(
             this GraphServiceClient graphClient,
-            event_ eventItem,
+            Event eventItem,
             string subject,
             string body,
             DateTime startTime,
@@ -186,7 +185,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
 
         public static async Task RsvpAsync(
             this GraphServiceClient graphClient,
-            event_ eventItem,
+            Event eventItem,
             EventResponseType response,
             string comment,
             bool emailOrganizer,
@@ -208,7 +207,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             }
         }
 
-        public static async Task<event_[]> SearchEventsAsync(
+        public static async Task<Event[]> SearchEventsAsync(
             this GraphServiceClient graphClient,
             Calendar calendar,
             DateTime startDate,
@@ -237,7 +236,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             // An empty filter keeps recurring occurrences; otherwise only single, non-recurring
             // events are returned.
             string predicate = returnRecurring ? "" : "type eq 'SingleInstance'";
-            var eventList = new List<event_>();
+            var eventList = new List<Event>();
             if (calendar == null)
             {
                 var result = await graphClient.Me.CalendarView.Request(queryOptions)
@@ -340,8 +339,8 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
         /// Builds a partial event for an update: only fields that were given are set, so the others
         /// keep their server values. IsAllDay and ShowAs are always sent.
         /// </summary>
-        public static event_ CreateEventForUpdate(
-            event_ eventItem,
+        public static Event CreateEventForUpdate(
+            Event eventItem,
             string subject,
             string body,
             DateTime startTime,
@@ -353,7 +352,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             string[] categories,
             FreeBusyStatus showAs)
         {
-            var newEvent = new event_
+            var newEvent = new Event
             {
                 IsAllDay = isAllDay,
                 ShowAs = showAs
@@ -415,7 +414,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             return newEvent;
         }
 
-        public static DateTime GetStartDate(event_ oldEvent, DateTime dateFromUi, bool isAllDay)
+        public static DateTime GetStartDate(Event oldEvent, DateTime dateFromUi, bool isAllDay)
         {
             // Falls back to the stored start, parsed with the current culture.
             var start = dateFromUi == DateTime.MinValue ? Convert.ToDateTime(oldEvent.Start.DateTime) : dateFromUi;
@@ -427,7 +426,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             return start;
         }
 
-        public static DateTime GetEndDate(event_ oldEvent, DateTime endDateFromUi, bool isAllDay)
+        public static DateTime GetEndDate(Event oldEvent, DateTime endDateFromUi, bool isAllDay)
         {
             var end = endDateFromUi == DateTime.MinValue ? Convert.ToDateTime(oldEvent.End.DateTime) : endDateFromUi;
             // A non-midnight end is rounded up to the next midnight for all-day events; a midnight
@@ -443,7 +442,7 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
         /// Keeps events whose body, subject, location names or attendee names or addresses contain
         /// the query. The match is ordinal and case sensitive, and a null query throws.
         /// </summary>
-        private static IEnumerable<event_> AccrueEvents(IEnumerable<event_> list, string searchQuery)
+        private static IEnumerable<Event> AccrueEvents(IEnumerable<Event> list, string searchQuery)
         {
             return list.Where(
                 e => e.Body?.Content?.Contains(searchQuery) == true
