@@ -300,9 +300,9 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
             var pastingInTheSameWorkbook = pasteWorkbook == null || pasteWorkbook.Id.Equals(copyWorkbook.Id);
 
             var destinationSheetName = DetermineSheetName(pastingInTheSameWorkbook, copySheetName, pasteSheetName);
-            var destinationWorkbookId = pasteWorkbook == null ? copyWorkbook : pasteWorkbook;
+            var destinationWorkbook = pasteWorkbook == null ? copyWorkbook : pasteWorkbook;
 
-            await CopyRangeAsync(graphClient, copyWorkbook, copySheetName, destinationWorkbookId,
+            await CopyRangeAsync(graphClient, copyWorkbook, copySheetName, destinationWorkbook,
                 destinationSheetName, cancellationToken);
         }
 
@@ -412,8 +412,8 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
                 .Request()
                 .GetAsync(cancellationToken);
 
-            var lastColumnIndex = ExcelColumnNumberToName(usedRange.ColumnIndex.GetValueOrDefault() + usedRange.ColumnCount.GetValueOrDefault());
-            var address = startingCell + ":" + lastColumnIndex + new String(startingCell.Where(Char.IsDigit).ToArray());
+            var lastColumnName = ExcelColumnNumberToName(usedRange.ColumnIndex.GetValueOrDefault() + usedRange.ColumnCount.GetValueOrDefault());
+            var address = startingCell + ":" + lastColumnName + new String(startingCell.Where(Char.IsDigit).ToArray());
 
             var wbRange = await graphClient
                 .Drives[workbook.ParentReference.DriveId]
