@@ -363,8 +363,8 @@ namespace UiPath.MicrosoftOffice365.Activities.Extensions
                             // text is used.
                             operationStatus.AdditionalData?.TryGetValue("error", out rawObject);
 
-                            var JObj = ((JObject)rawObject)?["message"];
-                            throw new Office365Exception(Resources.FilesExtensionsCopyItemAsyncCopyFailed + JObj);
+                            var errorMessage = ((JObject)rawObject)?["message"];
+                            throw new Office365Exception(Resources.FilesExtensionsCopyItemAsyncCopyFailed + errorMessage);
                         }                            
                         else if (string.Equals(operationStatus.Status, "cancelled", StringComparison.OrdinalIgnoreCase))
                         {
